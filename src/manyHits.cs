@@ -1,0 +1,173 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Polls PlayerPrefs each frame. A "Death" value set elsewhere means the animal in FireButton.hit1
+/// was struck. The value is set back to "Alive" first, so each hit is handled once.
+/// </summary>
+[System.Serializable]
+public class manyHits : MonoBehaviour
+{
+    public bool isHitOne;
+    [System.NonSerialized]
+    public static int ele1;
+    [System.NonSerialized]
+    public static int ele2;
+    [System.NonSerialized]
+    public static int ele3;
+    public  GameObject prefebBlood;
+    public  GameObject bloodEffectStag;
+    public  AudioClip BearDeathSound;
+    public  AudioClip ElephantDeathSound;
+    public  AudioClip LionDeathSound;
+
+
+    public virtual void Start()
+	{
+		isHitOne = false;
+		// These counters are static, so all instances share them. Each elephant clone gets its own
+		// count of 3 hits, reset whenever Start runs.
+		ele1 =3;
+		ele2 =3;
+		ele3 =3;
+	}
+
+    public virtual void  Update()
+	{
+		if (PlayerPrefs.GetString("Bear") == "Death")
+		{
+			PlayerPrefs.SetString("Bear","Alive");
+			PlayerPrefs.Save();
+			GameController.isGUI = true;
+			GameController.iscrossbars = false;
+			if (PlayerPrefs.GetString("MusicOn") == "True")
+			{
+				AudioSource.PlayClipAtPoint(BearDeathSound,FireButton.hit1.collider.gameObject.transform.position,10.0f);
+			}
+			bloodEffectStag = (GameObject)UnityEngine.Object.Instantiate(prefebBlood,FireButton.hit1.point+new Vector3(0,0,0),transform.rotation);
+			UnityEngine.Object.Destroy(bloodEffectStag,3);
+			isHitOne = true;
+			((healthbar)(FireButton.hit1.collider.gameObject.GetComponent(typeof(healthbar)))).enabled = true;
+			((PatrolBehaviorAHH)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolBehaviorAHH)))).enabled = false;
+			((wolfAI)(FireButton.hit1.collider.gameObject.GetComponent(typeof(wolfAI)))).enabled = false;
+			((PatrolToplayer)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolToplayer)))).enabled = false;
+			FireButton.hit1.collider.gameObject.animation.CrossFade("getHit",0.2f,PlayMode.StopAll);
+			// After a bear kill, health is reset to 2. The next bear then dies on its second hit:
+			// 2 -> 1 plays getHit, 1 -> 0 plays death.
+			FireButton.health--;
+			isHitOne = true;
+			// Only scheduled while the animal survives, so the killing hit does not queue wolfAI
+			// and PatrolToplayer to be turned back on.
+			if (FireButton.health!=0)Invoke("getHitSetting",0.7f);
+			if (FireButton.health==0)
+			{
+				// Layer 104 with ClampForever holds the death pose on its last frame until Destroy
+				// removes the object 3 seconds later.
+				FireButton.hit1.collider.gameObject.animation["death"].layer = 104;
+				FireButton.hit1.collider.gameObject.animation["death"].speed = 0.7f;
+				FireButton.hit1.collider.gameObject.animation["death"].wrapMode = WrapMode.ClampForever;
+				FireButton.hit1.collider.gameObject.animation.CrossFade("death",0.2f,PlayMode.StopAll);
+				UnityEngine.Object.Destroy(FireButton.hit1.collider.gameObject,3);
+				FireButton.health=2;
+			}
+			// Restores normal game speed after any slowdown.
+			Time.timeScale = 1;
+		}
+		if (PlayerPrefs.GetString("Elephant") == "Death")
+		{
+			PlayerPrefs.SetString("Elephant","Alive");
+			PlayerPrefs.Save();
+			GameController.isGUI = true;
+			GameController.iscrossbars = false;
+			if (PlayerPrefs.GetString("MusicOn") == "True")
+			{
+				AudioSource.PlayClipAtPoint(ElephantDeathSound,FireButton.hit1.collider.gameObject.transform.position,10.0f);
+			}
+			bloodEffectStag = (GameObject)UnityEngine.Object.Instantiate(prefebBlood,FireButton.hit1.point+new Vector3(0,0,0),transform.rotation);
+			UnityEngine.Object.Destroy(bloodEffectStag,3);
+			isHitOne = true;
+			((healthbar)(FireButton.hit1.collider.gameObject.GetComponent(typeof(healthbar)))).enabled = true;
+			((PatrolBehaviorAHH)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolBehaviorAHH)))).enabled = false;
+			((wolfAI)(FireButton.hit1.collider.gameObject.GetComponent(typeof(wolfAI)))).enabled = false;
+			((PatrolToplayer)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolToplayer)))).enabled = false;
+			FireButton.hit1.collider.gameObject.animation.CrossFade("getHit",0.2f,PlayMode.StopAll);
+			// Elephants are told apart by their clone names, each with its own counter. Any other
+			// name leaves FireButton.health as it was before.
+			if (FireButton.hit1.collider.gameObject.name == "ELEPHANT1(Clone)")
+			{
+				ele1--;
+				FireButton.health = ele1;
+			}
+			else if (FireButton.hit1.collider.gameObject.name == "ELEPHANT2(Clone)")
+			{
+				ele2--;
+				FireButton.health = ele2;
+			}
+			else if (FireButton.hit1.collider.gameObject.name == "ELEPHANT3(Clone)")
+			{
+				ele3--;
+				FireButton.health = ele3;
+			}
+			isHitOne = true;
+			if (FireButton.health!=0)Invoke("getHitSetting",0.7f);
+			if (FireButton.health==0)
+			{
+				FireButton.hit1.collider.gameObject.animation["death"].layer = 104;
+				FireButton.hit1.collider.gameObject.animation["death"].speed = 0.7f;
+				FireButton.hit1.collider.gameObject.animation["death"].wrapMode = WrapMode.ClampForever;
+				FireButton.hit1.collider.gameObject.animation.CrossFade("death",0.2f,PlayMode.StopAll);
+				UnityEngine.Object.Destroy(FireButton.hit1.collider.gameObject,3);
+			}
+			Time.timeScale = 1;
+		}
+		if (PlayerPrefs.GetString("Lion") == "Death")
+		{
+			PlayerPrefs.SetString("Lion","Alive");
+			PlayerPrefs.Save();
+			GameController.isGUI = true;
+			GameController.iscrossbars = false;
+			if (PlayerPrefs.GetString("MusicOn") == "True")
+			{
+				AudioSource.PlayClipAtPoint(LionDeathSound,FireButton.hit1.collider.gameObject.transform.position,10.0f);
+			}
+			bloodEffectStag = (GameObject)UnityEngine.Object.Instantiate(prefebBlood,FireButton.hit1.point+new Vector3(0,0,0),transform.rotation);
+			UnityEngine.Object.Destroy(bloodEffectStag,3);
+			isHitOne = true;
+			((healthbar)(FireButton.hit1.collider.gameObject.GetComponent(typeof(healthbar)))).enabled = true;
+			((PatrolBehaviorAHH)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolBehaviorAHH)))).enabled = false;
+			((wolfAI)(FireButton.hit1.collider.gameObject.GetComponent(typeof(wolfAI)))).enabled = false;
+			((PatrolToplayer)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolToplayer)))).enabled = false;
+			FireButton.hit1.collider.gameObject.animation.CrossFade("getHit",0.2f,PlayMode.StopAll);
+			FireButton.health--;
+			isHitOne = true;
+			if (FireButton.health!=0)Invoke("getHitSetting",0.7f);
+			if (FireButton.health==0)
+			{
+				FireButton.hit1.collider.gameObject.animation["death"].layer = 104;
+				FireButton.hit1.collider.gameObject.animation["death"].speed = 0.7f;
+				FireButton.hit1.collider.gameObject.animation["death"].wrapMode = WrapMode.ClampForever;
+				FireButton.hit1.collider.gameObject.animation.CrossFade("death",0.2f,PlayMode.StopAll);
+				UnityEngine.Object.Destroy(FireButton.hit1.collider.gameObject,3);
+				// A lion kill resets health to 3, one more than after a bear kill.
+				FireButton.health=3;
+			}
+			Time.timeScale = 1;
+		}
+	}
+
+    /// <summary>
+    /// Runs 0.7 s after a survivable hit. The animal leaves its patrol and switches to wolfAI and
+    /// PatrolToplayer. isHitOne limits this to once per hit.
+    /// </summary>
+    public virtual void  getHitSetting()
+	{
+		if (isHitOne)
+		{
+			((PatrolBehaviorAHH)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolBehaviorAHH)))).enabled = false;
+			((wolfAI)(FireButton.hit1.collider.gameObject.GetComponent(typeof(wolfAI)))).enabled = true;
+			((PatrolToplayer)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolToplayer)))).enabled = true;
+			isHitOne = false;
+		}
+	}
+	public virtual void Main () {}
+}
