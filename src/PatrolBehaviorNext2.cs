@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The scripts only switch it on and off; it has no members of its own.
+/// </summary>
+public class PatrolBehaviorNext2 : MonoBehaviour {
+
+	
+}
