@@ -37,5 +37,9 @@ public abstract class GameTest : IDisposable
     protected static T Script<T>() where T : Component => Engine.Objects().Select(g => g.GetComponent<T>()).First(c => c != null);
     protected static GameObject Obj(string name) => Engine.Objects().First(g => g.name == name);
 
-    public void Dispose() => File.Delete(prefs);
+    public void Dispose()
+    {
+        File.Delete(prefs);
+        Assert.DoesNotContain(Engine.Events, e => e.StartsWith("exception in"));
+    }
 }
