@@ -64,7 +64,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public static class Physics
@@ -88,7 +87,7 @@ namespace UnityEngine
                     if (t < 0 || t >= best) continue;
                     best = t;
                     Vector3 p = ray.origin + ray.direction * t;
-                    hit = new RaycastHit { point = p, normal = (p - c.WorldCenter).normalized, distance = t, collider = c };
+                    hit = new RaycastHit { point = p, normal = (p - c.WorldCenter).normalized, collider = c };
                 }
             return hit.collider != null;
         }
@@ -128,8 +127,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-
         public void PlayOneShot(AudioClip clip, float volume = 1)
         {
             if (enabled && gameObject.activeInHierarchy) Engine.Print("sound " + clip?.name);
@@ -146,7 +143,7 @@ namespace UnityEngine
     }
 
     public enum PlayMode { StopSameLayer, StopAll }
-    public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+    public enum WrapMode { Default, Once, Loop, ClampForever }
 
     public class AnimationState
     {

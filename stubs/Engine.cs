@@ -26,7 +26,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-        static int levelToLoad = -1;
+        static int levelToLoad = -1, frame;
         internal static List<string> gui = new List<string>();
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         internal static readonly List<(Vector2 screen, int frames)> touches = new List<(Vector2, int)>();
@@ -85,7 +85,6 @@ namespace UnityEngine
         /// <summary>Makes an object and its children a prefab: outside the scene, only copied by Instantiate.</summary>
         public static GameObject Prefab(GameObject go)
         {
-            go.inScene = false;
             all.Remove(go);
             foreach (Transform child in go.transform) Prefab(child.gameObject);
             return go;
@@ -116,6 +115,7 @@ namespace UnityEngine
             catch (Exception e) { Fail(co.owner, "coroutine", e); more = false; }
             if (!more) { coroutines.Remove(co); return; }
             co.wakeAt = co.routine.Current is WaitForSeconds w ? Time.time + w.seconds : Time.time;
+            co.frame = frame;
         }
 
         internal static void ScheduleDestroy(Object obj, float delay) => destroys.Add((obj, Time.time + delay));
@@ -134,6 +134,7 @@ namespace UnityEngine
 
         static void Frame()
         {
+            frame++;
             Time.deltaTime = Step * Time.timeScale;
             Time.time += Time.deltaTime;
             var touch = touches.FirstOrDefault();
@@ -170,7 +171,7 @@ namespace UnityEngine
             foreach (var co in coroutines.ToList())
             {
                 if (co.owner.destroyed || co.owner.gameObject.destroyed) { coroutines.Remove(co); continue; }
-                if (co.wakeAt <= Time.time + 1e-5f && co.owner.gameObject.activeInHierarchy) Advance(co);
+                if (co.frame < frame && co.wakeAt <= Time.time + 1e-5f && co.owner.gameObject.activeInHierarchy) Advance(co);
             }
 
             gui = new List<string>();

@@ -145,8 +145,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point, normal;
-        public float distance;
         public Collider collider;
-        public Transform transform => collider == null ? null : collider.transform;
     }
 }

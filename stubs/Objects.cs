@@ -35,7 +35,6 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool inScene = true;
         public string tag { get; set; } = "Untagged";
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
@@ -188,7 +187,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Coroutine { internal IEnumerator routine; internal MonoBehaviour owner; internal float wakeAt; }
+    public sealed class Coroutine { internal IEnumerator routine; internal MonoBehaviour owner; internal float wakeAt; internal int frame; }
 
     public class Transform : Component, IEnumerable
     {
@@ -229,7 +228,6 @@ namespace UnityEngine
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformDirection(Vector3 v) => rotation * v;
         public void Rotate(float x, float y, float z, Space space = Space.Self)

@@ -13,7 +13,7 @@ namespace UnityEngine
         public static float time, deltaTime, timeScale = 1;
     }
 
-    public enum KeyCode { None, Escape, T, Y, LeftControl, Space, Return }
+    public enum KeyCode { None, Escape, T, Y, LeftControl }
 
     public struct Touch
     {
@@ -68,7 +68,7 @@ namespace UnityEngine
         public static int width = 1280, height = 800;
     }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, WindowsPlayer, OSXEditor }
+    public enum RuntimePlatform { Android, WindowsEditor }
 
     public static class Application
     {
@@ -121,7 +121,7 @@ namespace UnityEngine
         }
     }
 
-    public enum AndroidActivityIndicatorStyle { DontShow, Large, InversedLarge, Small, InversedSmall }
+    public enum AndroidActivityIndicatorStyle { Large }
 
     public static class Handheld
     {

@@ -34,11 +34,12 @@ public class ScriptTests : GameTest
         GameController.isSnipper = true;
         var fire = Make("_FireButton").AddComponent<FireButton>();
         fire.enabled = false;
-        var archer = Make("ArcherPlayer", 1.5f, -1, 0);
+        var archer = Make("ArcherPlayer", -1.5f, -1, 0);
         Clips(archer, "shoot");
         archer.animation["shoot"].speed = 0;
         Body<CapsuleCollider>(archer, 0.5f);
-        var arrow = Make("arrow", 20, 1, 0);
+        var arrow = Make("arrow", -20, 1, 0);
+        arrow.transform.eulerAngles = new Vector3(0, 180, 0);
         arrow.AddComponent<Renderer>();
         arrow.AddComponent<Rigidbody>().useGravity = false;
         Body<CapsuleCollider>(arrow, 0.1f).enabled = false;
@@ -53,10 +54,10 @@ public class ScriptTests : GameTest
         Assert.False(arrow.collider.enabled);
         Run("wait 0.1");
         Assert.True(arrow.collider.enabled);
-        Assert.Equal(14.5f, arrow.transform.position.x, 3);
+        Assert.Equal(-14.5f, arrow.transform.position.x, 3);
         Run("wait 1.3");
         Assert.False(ep.enabled);
-        Assert.Equal(1.5f, arrow.transform.position.x, 3);
+        Assert.Equal(-1.5f, arrow.transform.position.x, 3);
         Run("wait 0.2");
         Assert.Equal(1f, arrow.transform.position.y, 3);
         Run("wait 0.55");
