@@ -135,7 +135,6 @@ namespace UnityEngine
                     object v = f.GetValue(src);
                     if (v != null && map.TryGetValue(v, out object mapped)) v = mapped;
                     else if (v is Array a) v = a.Clone();
-                    else if (v is AnimationState) continue;
                     f.SetValue(dst, v);
                 }
             if (src is Animation sa) ((Animation)dst).CopyFrom(sa);
