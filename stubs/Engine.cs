@@ -35,7 +35,7 @@ namespace UnityEngine
         /// <summary>Clears the engine (objects, time, input, statics of its own) and points PlayerPrefs at a file.</summary>
         public static void Reset(string prefsPath)
         {
-            all.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear(); touching.Clear();
+            ClearScene();
             keys.Clear(); touches.Clear(); Events.Clear(); Drawn = new List<string>();
             click = null; levelToLoad = -1; Quit = false;
             Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0;
@@ -54,10 +54,15 @@ namespace UnityEngine
         /// <summary>Builds scene n at once (the start of the program).</summary>
         public static void Load(int n)
         {
-            all.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear(); touching.Clear();
+            ClearScene();
             Application.loadedLevel = n;
             Print("scene " + n + " loaded");
             Scenes[n]();
+        }
+
+        static void ClearScene()
+        {
+            all.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear(); touching.Clear();
         }
 
         internal static void LoadLater(int n) => levelToLoad = n;
@@ -157,8 +162,10 @@ namespace UnityEngine
                     if (b.enabled && !b.started && !b.destroyed) { b.started = true; Send(b, "Start"); again = true; }
                 }
             }
+            // A behaviour that an earlier one in the frame switched off or destroyed is skipped.
+            bool Live(MonoBehaviour b) => b.enabled && b.started && !b.destroyed && b.gameObject.activeInHierarchy;
             foreach (var b in Active<MonoBehaviour>())
-                if (b.enabled && b.started && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, "Update");
+                if (Live(b)) Send(b, "Update");
 
             foreach (var a in Active<Animation>()) if (a.enabled) a.Step(Time.deltaTime);
             Physics.Step(Time.deltaTime, Active<Collider>().Where(c => c.enabled).ToList(), Active<Rigidbody>(), touching);
@@ -176,7 +183,7 @@ namespace UnityEngine
 
             gui = new List<string>();
             foreach (var b in Active<MonoBehaviour>())
-                if (b.enabled && b.started && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, "OnGUI");
+                if (Live(b)) Send(b, "OnGUI");
             Drawn = gui;
             click = null;
 
