@@ -1,4 +1,4 @@
-// The example's typed commands: tap X Y [SECONDS], key NAME, wait SECONDS, screen, show NAME.
+// The example's typed commands: tap X Y [SECONDS], key NAME [SECONDS], wait SECONDS, screen, show NAME.
 using System;
 using System.Globalization;
 using System.IO;
@@ -8,6 +8,8 @@ using UnityEngine;
 public static class Commands
 {
     static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+    /// <summary>The frames of the optional SECONDS word at index i, one when it is absent.</summary>
+    static int Frames(string[] w, int i) => w.Length > i ? (int)Math.Round(Num(w[i]) / Engine.Step) : 1;
 
     public static void Run(string line, TextWriter output)
     {
@@ -16,10 +18,10 @@ public static class Commands
         switch (w[0])
         {
             case "tap":
-                Engine.Tap(Num(w[1]), Num(w[2]), w.Length > 3 ? (int)Math.Round(Num(w[3]) / Engine.Step) : 1);
+                Engine.Tap(Num(w[1]), Num(w[2]), Frames(w, 3));
                 break;
             case "key":
-                Engine.Key(Enum.Parse<KeyCode>(w[1]));
+                Engine.Key(Enum.Parse<KeyCode>(w[1]), Frames(w, 2));
                 break;
             case "wait":
                 Engine.Wait(Num(w[1]));

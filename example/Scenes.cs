@@ -142,6 +142,9 @@ public static partial class Scenes
         fire.bow = bow.transform;
         fire.projectileScript = arrows[0].AddComponent<projectile>();
         fire.MainCamera = camera;
+        fire.Actioncam = new GameObject("Actioncam");
+        fire.Actioncam.AddComponent<Camera>();
+        fire.Actioncam.SetActive(false);
         fire.touchpad = touchpad;
         fire.joystick = joystick;
         fire.prefebBlood = blood;

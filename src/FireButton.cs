@@ -200,6 +200,7 @@ public partial class FireButton : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
+        CGO = Actioncam;
         PlayerPrefs.SetString("Stag", "Alive");
         PlayerPrefs.SetString("Boar", "Alive");
         PlayerPrefs.SetString("Wolf", "Alive");
@@ -901,8 +902,8 @@ public partial class FireButton : MonoBehaviour
     }
 		
     /// <summary>
-    /// CGO must be set before this runs. The GUI is restored unless the last aimed target is an
-    /// enemy archer.
+    /// Hides the action camera (CGO, taken from Actioncam at Start). The GUI is restored unless the
+    /// last aimed target is an enemy archer.
     /// </summary>
     public virtual void flyDeactive()
     {

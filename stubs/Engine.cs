@@ -28,7 +28,9 @@ namespace UnityEngine
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static int levelToLoad = -1, frame;
         internal static List<string> gui = new List<string>();
-        internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        /// <summary>Keys held, with their frames left; keysDown holds those on their first frame.</summary>
+        internal static readonly Dictionary<KeyCode, int> keys = new Dictionary<KeyCode, int>();
+        internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         internal static readonly List<(Vector2 screen, int frames)> touches = new List<(Vector2, int)>();
         internal static Vector2? click;
 
@@ -36,7 +38,7 @@ namespace UnityEngine
         public static void Reset(string prefsPath)
         {
             ClearScene();
-            keys.Clear(); touches.Clear(); Events.Clear(); Drawn = new List<string>();
+            keys.Clear(); keysDown.Clear(); touches.Clear(); Events.Clear(); Drawn = new List<string>();
             click = null; levelToLoad = -1; Quit = false;
             Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0;
             AudioListener.volume = 1; AudioListener.pause = false;
@@ -73,11 +75,12 @@ namespace UnityEngine
         }
         public static void Wait(float seconds) => Frames(Math.Max(1, (int)Math.Round(seconds / Step)));
 
-        /// <summary>A key down for the next frame, which it then runs.</summary>
-        public static void Key(KeyCode key)
+        /// <summary>A key held for the given frames, which it runs; it is down on the first.</summary>
+        public static void Key(KeyCode key, int frames = 1)
         {
-            keys.Add(key);
-            Frames(1);
+            keys[key] = Math.Max(1, frames);
+            keysDown.Add(key);
+            Frames(Math.Max(1, frames));
         }
 
         /// <summary>A touch at GUI point x, y (y down) held for the given frames, which it runs; its last frame clicks.</summary>
@@ -193,7 +196,10 @@ namespace UnityEngine
                 Remove(d.obj);
             }
 
-            keys.Clear();
+            keysDown.Clear();
+            foreach (var key in keys.Keys.ToList())
+                if (keys[key] <= 1) keys.Remove(key);
+                else keys[key]--;
             for (int i = touches.Count - 1; i >= 0; i--)
                 if (touches[i].frames <= 1) touches.RemoveAt(i);
                 else touches[i] = (touches[i].screen, touches[i].frames - 1);

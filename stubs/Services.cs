@@ -25,8 +25,8 @@ namespace UnityEngine
         public static Vector3 mousePosition;
         public static int touchCount => Engine.touches.Count;
         public static Touch GetTouch(int i) => new Touch { position = Engine.touches[i].screen };
-        public static bool GetKey(KeyCode key) => Engine.keys.Contains(key);
-        public static bool GetKeyDown(KeyCode key) => Engine.keys.Contains(key);
+        public static bool GetKey(KeyCode key) => Engine.keys.ContainsKey(key);
+        public static bool GetKeyDown(KeyCode key) => Engine.keysDown.Contains(key);
     }
 
     public class GUIStyle

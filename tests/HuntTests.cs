@@ -113,6 +113,16 @@ public class HuntTests : GameTest
     }
 
     [Fact]
+    public void YHeldAtFullDrawLowersTheBowAndPutsTheArrowBack()
+    {
+        Hunt(1);
+        Run("key T", "wait 1", "key Y 0.6", "wait 1.5");
+        Assert.Equal("quiver", Obj("arrow1").transform.parent.name);
+        Assert.Equal("(-0.15, 1.4, -0.2)", Obj("arrow1").transform.position.ToString());
+        Assert.False(Shoot.enabled);
+    }
+
+    [Fact]
     public void AOneHitAnimalDiesWithSoundBloodAndIsGoneAfterThreeSeconds()
     {
         Hunt(3);
@@ -289,11 +299,11 @@ public class HuntTests : GameTest
     }
 
     [Fact]
-    public void FlyDeactiveHidesTheFlyCameraAndRestoresTheGuiUnlessAimingAtAnEnemyArcher()
+    public void FlyDeactiveHidesTheActionCameraAndRestoresTheGuiUnlessAimingAtAnEnemyArcher()
     {
         Hunt(1);
-        var fly = new GameObject("fly");
-        typeof(FireButton).GetField("CGO", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, fly);
+        var fly = Obj("Actioncam");
+        fly.SetActive(true);
         var stag = Obj("stag1(Clone)");
         FireButton.hit1 = new RaycastHit { collider = stag.collider };
         stag.tag = "EnemyArcher1";

@@ -66,7 +66,7 @@ public class MenuTests : GameTest
     [Fact]
     public void EscapeOpensTheQuitDialogWhereNoClosesAndYesQuits()
     {
-        Start(1, "wait 0.1", "key Escape", "wait 0.1");
+        Start(1, "wait 0.1", "key Escape 0.3", "wait 0.1");
         Assert.True(Drawn("texQuit"));
         Run(No, "wait 0.1");
         Assert.False(Drawn("texQuit"));
