@@ -19,7 +19,7 @@ public class Ep : MonoBehaviour {
 	bool forOnce1;
 	bool forOnce2;
 	float directionSetting;
-	public static bool isBroken;
+	public bool isBroken;
 	public bool isDraw;
 	public Texture isDrawTex;
 	public bool arrowIns=true;
@@ -35,8 +35,8 @@ public class Ep : MonoBehaviour {
 	
 	void Start () 
 	{
-		// These flags are static, so every Ep shares them. Each new arrow re-arms the shared drop
-		// guard.
+		// Each arrow arms its own drop guard. check and playerHit are static, so every Ep shares
+		// them.
 		isBroken = true;
 		check=false;
 		// The collider is switched on half a second after spawn.
@@ -56,6 +56,8 @@ public class Ep : MonoBehaviour {
 	
 	void Update () 
 	{		
+		// Once broken, the arrow is left to gravity.
+		if(isDraw) return;
 		// Moves along local -x at 10 units per second, so 0.5 units in a 0.05 s frame.
 		velocity = transform.right * -10;	
 		transform.position += velocity *Time.deltaTime;	
@@ -64,7 +66,7 @@ public class Ep : MonoBehaviour {
 		
 		 dist=Mathf.Abs((gameObject.transform.position-camm.transform.position).magnitude);
 		// Within 1.85 units of camm, this component is disabled and Update stops moving it. The
-		// static guard lets only one Broken call be scheduled until another Ep starts.
+		// guard lets each arrow schedule Broken once.
 		if(dist<1.85f)
 		{
 			(gameObject.GetComponent(typeof(Ep))as Ep).enabled=false;
@@ -79,6 +81,7 @@ public class Ep : MonoBehaviour {
 	}
 	void OnGUI()
 	{
+		if(isDraw)
 		GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),isDrawTex);	
 	}
 	public void Broken()
@@ -87,6 +90,8 @@ public class Ep : MonoBehaviour {
 		gameObject.rigidbody.useGravity=true;
 		
 		isDraw=true;
+		// Switched back on so that OnGUI draws the overlay.
+		enabled=true;
 	}
 	void OnCollisionEnter(Collision other)
 	{

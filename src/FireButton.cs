@@ -903,12 +903,12 @@ public partial class FireButton : MonoBehaviour
 		
     /// <summary>
     /// Hides the action camera (CGO, taken from Actioncam at Start). The GUI is restored unless the
-    /// last aimed target is an enemy archer.
+    /// last aimed target is an enemy archer; an aim that hit nothing restores it too.
     /// </summary>
     public virtual void flyDeactive()
     {
         CGO.SetActive(false);
-        if (FireButton.hit1.collider.tag != "EnemyArcher1")
+        if (FireButton.hit1.collider == null || FireButton.hit1.collider.tag != "EnemyArcher1")
         {
             GameController.isGUI = true;
             GameController.iscrossbars = false;

@@ -81,7 +81,7 @@ public class GameController : MonoBehaviour
 
 		// Schedules lastDialog one second in, which sets "LED" so the final stage's win screen and
 		// its buttons can appear.
-		if(PlayerPrefs.GetString("LEV")=="true" || SelectionMenuControl.count == 6)
+		if(PlayerPrefs.GetString("LEV")=="true" || SelectionMenuControl.count == 6 || SelectionMenuControl.count == -6)
 
 			Invoke("lastDialog",1);
 
@@ -282,7 +282,10 @@ public class GameController : MonoBehaviour
 			PlayerPrefs.Save();
 		}
 		
-		myTimer-=Time.deltaTime;
+		// The clock stops once the stage is won or the player is dead, so neither screen turns
+		// into time over.
+		if(!missionComplete && MAX_HEALTH > 0)
+			myTimer-=Time.deltaTime;
 				
 		// Whole seconds left, used for the mm:ss display. For example, 75.8 becomes 75, shown as
 		// "01:15".
@@ -527,9 +530,10 @@ public class GameController : MonoBehaviour
 			
 		}
 		
-		// Pause mutes audio and hides the controls on every pass, so any control turned back on
-		// above stays hidden while the menu is shown.
+		// Pause stops game time, mutes audio and hides the controls on every pass, so any control
+		// turned back on above stays hidden while the menu is shown.
 		if (MAX_HEALTH > 0 && isPause) {
+			Time.timeScale = 0;
 			AudioListener.volume = 0;
 			if (!isP_Ads) {
 				
@@ -628,9 +632,8 @@ public class GameController : MonoBehaviour
 			
 			GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), texBG);
 			
-			// The second test is true only when the first one is, so in effect this reads count <
-			// 6. Any negative count also passes it, which means it takes the non-final win path.
-			if (SelectionMenuControl.count < 6 || SelectionMenuControl.count < -6)
+			// Any count but 6 or -6 takes the non-final win path.
+			if (SelectionMenuControl.count < 6 && SelectionMenuControl.count > -6)
 				GUI.DrawTexture (new Rect (Screen.width * 0.17f, Screen.height * 0.12f, Screen.width * 0.655f, Screen.width * 0.42f), missionCom);
 			else if (SelectionMenuControl.count == 6 || SelectionMenuControl.count == -6)
 				if (PlayerPrefs.GetString ("LED") == "true")
@@ -668,7 +671,7 @@ public class GameController : MonoBehaviour
                     levelComplete = true;
                 }
             }			
-			if (SelectionMenuControl.count < 6 || SelectionMenuControl.count < -6)
+			if (SelectionMenuControl.count < 6 && SelectionMenuControl.count > -6)
             {
                 if (GUI.Button(rectMenu, string.Empty, guiSkin.customStyles[2]))
                 {
@@ -684,7 +687,7 @@ public class GameController : MonoBehaviour
                 }
             }
 			
-			if (SelectionMenuControl.count < 6 || SelectionMenuControl.count < -6)
+			if (SelectionMenuControl.count < 6 && SelectionMenuControl.count > -6)
             {
                 if (GUI.Button(rectRestart, string.Empty, guiSkin.customStyles[1]))
                 {
@@ -699,7 +702,7 @@ public class GameController : MonoBehaviour
                     levelComplete = true;
                 }
             }	
-			if (SelectionMenuControl.count < 6 || SelectionMenuControl.count < -6)
+			if (SelectionMenuControl.count < 6 && SelectionMenuControl.count > -6)
             {
                 if (GUI.Button(rectResume, string.Empty, guiSkin.customStyles[5]))
                 {

@@ -230,7 +230,7 @@ public class MainMenu : MonoBehaviour
 						if (GUI.Button(rectSound,"",mySkin.customStyles[11]))
 						{
 							
-							audio.PlayOneShot(buttonClick,2f);
+							audio.enabled = true;
 							PlayerPrefs.SetString("MusicOn", "True");
 							PlayerPrefs.Save();
 							

@@ -15,11 +15,13 @@ public class ProjectileEnable : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        // Re-enabling is scheduled on every trigger entry, but only a "cube" hit disables the
-        // projectile for two seconds.
-        Invoke("EnableProjectile", 2F);
+        // Only a "cube" hit disables the projectile, and only it schedules the re-enable two
+        // seconds later.
         if (other.gameObject.tag == "cube")
+        {
+            Invoke("EnableProjectile", 2F);
             projectileScript.enabled = false;
+        }
     }
 
     public virtual void EnableProjectile()

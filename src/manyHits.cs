@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -20,6 +21,10 @@ public class manyHits : MonoBehaviour
     public  AudioClip BearDeathSound;
     public  AudioClip ElephantDeathSound;
     public  AudioClip LionDeathSound;
+    // Hits left for each bear and lion struck so far in this scene.
+    Dictionary<GameObject, int> hitsLeft = new Dictionary<GameObject, int>();
+    // The animal of the last hit, which getHitSetting switches to chase.
+    GameObject hitAnimal;
 
 
     public virtual void Start()
@@ -52,15 +57,19 @@ public class manyHits : MonoBehaviour
 			((wolfAI)(FireButton.hit1.collider.gameObject.GetComponent(typeof(wolfAI)))).enabled = false;
 			((PatrolToplayer)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolToplayer)))).enabled = false;
 			FireButton.hit1.collider.gameObject.animation.CrossFade("getHit",0.2f,PlayMode.StopAll);
-			// After a bear kill, health is reset to 2. The next bear then dies on its second hit:
-			// 2 -> 1 plays getHit, 1 -> 0 plays death.
+			// Each bear keeps its own count in hitsLeft, from 2: 2 -> 1 plays getHit, 1 -> 0
+			// plays death.
+			FireButton.health = hitsLeft.ContainsKey(FireButton.hit1.collider.gameObject) ? hitsLeft[FireButton.hit1.collider.gameObject] : 2;
 			FireButton.health--;
+			hitsLeft[FireButton.hit1.collider.gameObject] = FireButton.health;
 			isHitOne = true;
-			// Only scheduled while the animal survives, so the killing hit does not queue wolfAI
-			// and PatrolToplayer to be turned back on.
+			hitAnimal = FireButton.hit1.collider.gameObject;
+			// Only scheduled while the animal survives, and a killing hit clears isHitOne so that
+			// one still pending does nothing: wolfAI and PatrolToplayer are not turned back on.
 			if (FireButton.health!=0)Invoke("getHitSetting",0.7f);
 			if (FireButton.health==0)
 			{
+				isHitOne = false;
 				// Layer 104 with ClampForever holds the death pose on its last frame until Destroy
 				// removes the object 3 seconds later.
 				FireButton.hit1.collider.gameObject.animation["death"].layer = 104;
@@ -109,9 +118,11 @@ public class manyHits : MonoBehaviour
 				FireButton.health = ele3;
 			}
 			isHitOne = true;
+			hitAnimal = FireButton.hit1.collider.gameObject;
 			if (FireButton.health!=0)Invoke("getHitSetting",0.7f);
 			if (FireButton.health==0)
 			{
+				isHitOne = false;
 				FireButton.hit1.collider.gameObject.animation["death"].layer = 104;
 				FireButton.hit1.collider.gameObject.animation["death"].speed = 0.7f;
 				FireButton.hit1.collider.gameObject.animation["death"].wrapMode = WrapMode.ClampForever;
@@ -138,11 +149,16 @@ public class manyHits : MonoBehaviour
 			((wolfAI)(FireButton.hit1.collider.gameObject.GetComponent(typeof(wolfAI)))).enabled = false;
 			((PatrolToplayer)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolToplayer)))).enabled = false;
 			FireButton.hit1.collider.gameObject.animation.CrossFade("getHit",0.2f,PlayMode.StopAll);
+			// Each lion keeps its own count in hitsLeft, from 3.
+			FireButton.health = hitsLeft.ContainsKey(FireButton.hit1.collider.gameObject) ? hitsLeft[FireButton.hit1.collider.gameObject] : 3;
 			FireButton.health--;
+			hitsLeft[FireButton.hit1.collider.gameObject] = FireButton.health;
 			isHitOne = true;
+			hitAnimal = FireButton.hit1.collider.gameObject;
 			if (FireButton.health!=0)Invoke("getHitSetting",0.7f);
 			if (FireButton.health==0)
 			{
+				isHitOne = false;
 				FireButton.hit1.collider.gameObject.animation["death"].layer = 104;
 				FireButton.hit1.collider.gameObject.animation["death"].speed = 0.7f;
 				FireButton.hit1.collider.gameObject.animation["death"].wrapMode = WrapMode.ClampForever;
@@ -156,16 +172,16 @@ public class manyHits : MonoBehaviour
 	}
 
     /// <summary>
-    /// Runs 0.7 s after a survivable hit. The animal leaves its patrol and switches to wolfAI and
-    /// PatrolToplayer. isHitOne limits this to once per hit.
+    /// Runs 0.7 s after a survivable hit. The hit animal leaves its patrol and switches to wolfAI and
+    /// PatrolToplayer, wherever the aim has moved since. isHitOne limits this to once per hit.
     /// </summary>
     public virtual void  getHitSetting()
 	{
 		if (isHitOne)
 		{
-			((PatrolBehaviorAHH)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolBehaviorAHH)))).enabled = false;
-			((wolfAI)(FireButton.hit1.collider.gameObject.GetComponent(typeof(wolfAI)))).enabled = true;
-			((PatrolToplayer)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolToplayer)))).enabled = true;
+			((PatrolBehaviorAHH)(hitAnimal.GetComponent(typeof(PatrolBehaviorAHH)))).enabled = false;
+			((wolfAI)(hitAnimal.GetComponent(typeof(wolfAI)))).enabled = true;
+			((PatrolToplayer)(hitAnimal.GetComponent(typeof(PatrolToplayer)))).enabled = true;
 			isHitOne = false;
 		}
 	}

@@ -172,6 +172,27 @@ public class HuntTests : GameTest
     }
 
     [Fact]
+    public void AHitBearChasesEvenWhenTheAimMovesOff()
+    {
+        Hunt(4);
+        Run("key T", "wait 1", Release, "wait 0.1", "tap 919 450 0.9", "wait 0.5");
+        Assert.True(Obj("bear1(Clone)").GetComponent<wolfAI>().enabled);
+    }
+
+    [Theory]
+    [InlineData(4, "bear2(Clone)", 2)]
+    [InlineData(6, "lion2(Clone)", 3)]
+    public void EachBearAndLionCountsItsOwnHits(int count, string second, int hits)
+    {
+        Hunt(count);
+        for (int i = 1; i < hits; i++) Run(Shot);
+        Run(TurnRight);
+        Run(Shot);
+        Assert.True(Obj(second).GetComponent<healthbar>().enabled);
+        Assert.False(Obj(second).animation.IsPlaying("death"));
+    }
+
+    [Fact]
     public void NextUnlocksTheNextAnimalAndReplays()
     {
         Hunt(5);
@@ -187,8 +208,11 @@ public class HuntTests : GameTest
     public void MissionCompleteMenuAndRestart()
     {
         Hunt(2);
+        GameController.myTimer = 0.1f;
         Script<FireButton>().levelcomplete();
-        Run("wait 0.1", Restart, "wait 0.1");
+        Run("wait 0.3");
+        Assert.False(GameController.levelFailed || Drawn("TimeOver"));
+        Run(Restart, "wait 0.1");
         Assert.Equal(2, SelectionMenuControl.count);
         Assert.False(GameController.missionComplete);
         Assert.Equal(3, Animals("enemy1").Length);
@@ -197,17 +221,20 @@ public class HuntTests : GameTest
         Assert.Equal(1, Application.loadedLevel);
     }
 
-    [Fact]
-    public void TheLionStageShowsItsLastScreenOnceLedIsSet()
+    [Theory]
+    [InlineData(6)]
+    [InlineData(-6)]
+    public void TheLionStageShowsItsLastScreenOnceLedIsSet(int count)
     {
-        Hunt(6);
+        Hunt(count);
         Script<FireButton>().levelcomplete();
         Run("wait 0.1");
         Assert.False(Drawn("missionComLast") || Drawn("menu"));
         Run("wait 1");
         Assert.True(Drawn("missionComLast") && Drawn("restart"));
+        Assert.False(Drawn("next"));
         Run(Resume, "wait 0.1");
-        Assert.Equal(6, SelectionMenuControl.count);
+        Assert.Equal(count, SelectionMenuControl.count);
         Assert.Equal(3, Animals("enemy5").Length);
     }
 
@@ -233,6 +260,7 @@ public class HuntTests : GameTest
     {
         Hunt(1);
         GameController.MAX_HEALTH = 0;
+        GameController.myTimer = 1;
         Run("wait 0.3");
         Assert.True(Obj("ArcherPlayer").animation.IsPlaying("die1"));
         Assert.False(Drawn("texlevelfailed"));
@@ -249,6 +277,9 @@ public class HuntTests : GameTest
         Assert.Equal(0, AudioListener.volume);
         Assert.False(Obj("touchpad").activeSelf);
         Assert.Equal(1, Engine.Events.Count(e => e == "ads: callMediation 1"));
+        float left = GameController.myTimer;
+        Run("wait 1");
+        Assert.Equal(left, GameController.myTimer);
         Run(Resume, "wait 0.1");
         Assert.False(GameController.isPause);
         Assert.Equal(1, AudioListener.volume);
@@ -314,6 +345,10 @@ public class HuntTests : GameTest
         stag.tag = "enemy";
         Script<FireButton>().flyDeactive();
         Assert.True(GameController.isGUI && FireButton.setHealthbar);
+        FireButton.hit1 = new RaycastHit();
+        GameController.isGUI = false;
+        Script<FireButton>().flyDeactive();
+        Assert.True(GameController.isGUI);
     }
 
     [Fact]

@@ -49,17 +49,20 @@ public class ScriptTests : GameTest
         ep.bloodPrefab = Engine.Prefab(new GameObject("blood"));
         ep.arrowHitPlayer = new AudioClip { name = "arrowHitPlayer" };
         ep.arrowHitPlayer1 = new AudioClip { name = "arrowHitPlayer1" };
+        ep.isDrawTex = new Texture { name = "isDrawTex" };
 
         Run("wait 0.45");
         Assert.False(arrow.collider.enabled);
         Run("wait 0.1");
         Assert.True(arrow.collider.enabled);
         Assert.Equal(-14.5f, arrow.transform.position.x, 3);
+        Assert.False(Drawn("isDrawTex"));
         Run("wait 1.3");
         Assert.False(ep.enabled);
         Assert.Equal(-1.5f, arrow.transform.position.x, 3);
         Run("wait 0.2");
         Assert.Equal(1f, arrow.transform.position.y, 3);
+        Assert.True(Drawn("isDrawTex"));
         Run("wait 0.55");
         Assert.Equal(4, GameController.MAX_HEALTH);
         Assert.True(Ep.playerHit);
@@ -151,8 +154,8 @@ public class ScriptTests : GameTest
         Assert.Equal(90, animal.transform.eulerAngles.y, 2);
         Assert.False(flee.patrolB.enabled);
         Assert.True(animal.animation.IsPlaying("run"));
-        Run("wait 1");
-        Assert.Equal(2.75f, animal.transform.position.x, 2);
+        Run("wait 0.05");
+        Assert.Equal(7.5f, animal.transform.position.x, 2);
         Run("wait 2.5");
         Assert.True(flee.patrolB.enabled);
         Assert.True(animal.animation.IsPlaying("walk"));
