@@ -3,7 +3,6 @@ using System.Collections;
 
 using UnityEngine;
 
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
@@ -300,17 +299,14 @@ public partial class FireButton : MonoBehaviour
         if (control && !isHorse && GameObject.Find("ArcherPlayer").animation["shoot"].normalizedTime == 0)
         {
             ShootAnim = false;
-            IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(animcheck);
-            while (enumerator.MoveNext())
+            foreach (AnimationState animationState in animcheck)
             {
-                AnimationState animationState = (AnimationState)enumerator.Current;
                 if (animationState.name != "shoot")
                 {
                     continue;
                 }
 
                 animationState.speed = (float)1;
-                UnityRuntimeServices.Update(enumerator, animationState);
                 SS4Cam = 1;
                 control = false;
             }
@@ -784,32 +780,25 @@ public partial class FireButton : MonoBehaviour
     /// </summary>
     public virtual void PausePlayAnimation(Animation animcheck)
     {
-        bool flag = true;
-        bool flag2 = true;
-        float speed = default(float);
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(animcheck);
-        while (enumerator.MoveNext())
+        bool first = true;
+        foreach (AnimationState animationState in animcheck)
         {
-            AnimationState animationState = (AnimationState)enumerator.Current;
             if (!isHorse && animationState.name != "shoot")
             {
                 continue;
             }
-            // flag2 starts equal to flag and is cleared after the first match, so only one
-            // animation state is changed per call.
-            if (flag2 == flag)
+            // first is cleared after the first match, so only one animation state is changed per
+            // call.
+            if (first)
             {
-                speed = animationState.speed;
-                UnityRuntimeServices.Update(enumerator, animationState);
                 animationState.speed = (float)0;
-                UnityRuntimeServices.Update(enumerator, animationState);
                 SS4Cam = 0;
                 FireButton.isZero = true;
                 PlayerPrefs.SetString("General", "false");
                 PlayerPrefs.Save();
                 playIdleNow = false;
                 invers = true;
-                flag2 = false;
+                first = false;
             }
         }
     }
@@ -822,34 +811,27 @@ public partial class FireButton : MonoBehaviour
     /// </summary>
     public virtual void PausePlayAnimatio(Animation animcheck)
     {
-        bool flag = true;
-        bool flag2 = true;
-        float speed = default(float);
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(animcheck);
-        while (enumerator.MoveNext())
+        bool first = true;
+        foreach (AnimationState animationState in animcheck)
         {
-            AnimationState animationState = (AnimationState)enumerator.Current;
             if (!isHorse && animationState.name != "shoot")
             {
                 continue;
             }
-            if (flag2 == flag)
+            if (first)
             {
                 if (Application.loadedLevel == 3)
                 {
                     GameController.totalArrows--;
                 }
-                speed = animationState.speed;
-                UnityRuntimeServices.Update(enumerator, animationState);
                 animationState.speed = (float)1;
-                UnityRuntimeServices.Update(enumerator, animationState);
                 SS4Cam = 1;
                 isZero = false;
                 general = true;
                 Invoke("generalfalse", (float)1);
                 PlayerPrefs.SetString("General", "true");
                 PlayerPrefs.Save();
-                flag2 = false;
+                first = false;
             }
             // This assignment is outside the one-shot block, so it runs for every state the filter
             // lets through.
@@ -866,28 +848,21 @@ public partial class FireButton : MonoBehaviour
     /// </summary>
     public virtual void ReverseAnimation(Animation animcheck)
     {
-        bool flag = true;
-        bool flag2 = true;
-        float speed = default(float);
+        bool first = true;
         stickToScript.disabled = true;
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(animcheck);
-        while (enumerator.MoveNext())
+        foreach (AnimationState animationState in animcheck)
         {
-            AnimationState animationState = (AnimationState)enumerator.Current;
             if (!isHorse && animationState.name != "shoot")
             {
                 continue;
             }
-            if (flag2 == flag)
+            if (first)
             {
-                speed = animationState.speed;
-                UnityRuntimeServices.Update(enumerator, animationState);
                 animationState.speed = (float)(-1);
-                UnityRuntimeServices.Update(enumerator, animationState);
                 SS4Cam = -1;
                 Invoke("zoomin", 1f);
                 Invoke("generalfalse", 0.5f);
-                flag2 = false;
+                first = false;
                 playIdleNow = true;
             }
         }
