@@ -306,7 +306,7 @@ public partial class FireButton : MonoBehaviour
                     continue;
                 }
 
-                animationState.speed = (float)1;
+                animationState.speed = 1f;
                 SS4Cam = 1;
                 control = false;
             }
@@ -330,7 +330,7 @@ public partial class FireButton : MonoBehaviour
         {
             // The aim ray goes slightly off the exact viewport centre, at 0.505 on both axes. It
             // is only updated off horseback, so when mounted the last ray is reused.
-            this.ray1 = Camera.main.ViewportPointToRay(new Vector3(0.505f, 0.505f, (float)0));
+            this.ray1 = Camera.main.ViewportPointToRay(new Vector3(0.505f, 0.505f, 0f));
         }
         // The debug lines use last frame's hit1, because the raycast below refreshes it only
         // afterwards.
@@ -479,7 +479,7 @@ public partial class FireButton : MonoBehaviour
         // and ry = 1.35, so the aspect ratio is not kept.
         var rx = Screen.width / native_width;
         var ry = Screen.height / native_height;
-        GUI.matrix = Matrix4x4.TRS(new Vector3((float)0, (float)0, (float)0), Quaternion.identity, new Vector3(rx, ry, (float)1));
+        GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(rx, ry, 1f));
     }
 		
     public virtual void WeaponChangeAllowedTrue() => weaponChangeAllowed = true;
@@ -527,7 +527,7 @@ public partial class FireButton : MonoBehaviour
         GameController.iscrossbars = false;
         this.MainCamera.SetActive(true);
         FireButton.stagExcited = true;
-        Invoke("stablefunc", (float)10);
+        Invoke("stablefunc", 10f);
     }
 		
     public virtual void StartSoundAgain() => startFireSound = true;
@@ -541,8 +541,8 @@ public partial class FireButton : MonoBehaviour
     public virtual void playIdleNowTrue()
     {
         FireButton.playIdleNow = true;
-        GameObject.Find("ArcherPlayer").transform.localPosition = new Vector3((float)0, (float)0, (float)0);
-        GameObject.Find("ArcherPlayer").transform.localEulerAngles = new Vector3((float)0, (float)0, (float)0);
+        GameObject.Find("ArcherPlayer").transform.localPosition = Vector3.zero;
+        GameObject.Find("ArcherPlayer").transform.localEulerAngles = Vector3.zero;
     }
     public virtual void ZoomCameraTrue() => this.zoomScript.enabled = true;
 
@@ -561,7 +561,7 @@ public partial class FireButton : MonoBehaviour
             FireButton.check = true;
             if (!isHorse)
             {
-                GameObject.Find("ArcherPlayer").animation["shoot"].speed = (float)1;
+                GameObject.Find("ArcherPlayer").animation["shoot"].speed = 1f;
             }
             FireButton.isSpeedOne = false;
         }
@@ -582,7 +582,7 @@ public partial class FireButton : MonoBehaviour
                 // within 0..1.
                 if (GameObject.Find("ArcherPlayer").animation["shoot"].normalizedTime > 1)
                 {
-                    GameObject.Find("ArcherPlayer").animation["shoot"].normalizedTime = (float)0;
+                    GameObject.Find("ArcherPlayer").animation["shoot"].normalizedTime = 0f;
                 }
                 // The string follows the hand only from 43.75% of the clip until the bow clip
                 // reaches 74%. Outside that window the hand does not hold it.
@@ -614,7 +614,7 @@ public partial class FireButton : MonoBehaviour
                     quaternion = arrows[currentArrow].transform.rotation;
                     this.arrows[currentArrow].transform.parent = this.rightHand;
                     this.arrows[currentArrow].transform.localPosition = new Vector3(-0.19f, 0.04f, 0.05f);
-                    this.arrows[currentArrow].transform.localEulerAngles = new Vector3((float)0, 4.8f, 269.3f);
+                    this.arrows[currentArrow].transform.localEulerAngles = new Vector3(0f, 4.8f, 269.3f);
                     vector2 = this.arrows[currentArrow].transform.position;
                     quaternion2 = this.arrows[currentArrow].transform.rotation;
                     // Position reaches the hand within 0.1 of clip time. For example, at time
@@ -677,7 +677,7 @@ public partial class FireButton : MonoBehaviour
             {
                 if (GameObject.Find("ArcherPlayer").animation["idleHorseBowShoot"].normalizedTime > 1)
                 {
-                    GameObject.Find("ArcherPlayer").animation["idleHorseBowShoot"].normalizedTime = (float)0;
+                    GameObject.Find("ArcherPlayer").animation["idleHorseBowShoot"].normalizedTime = 0f;
                 }
                 // The horse path reads the 74% end of the string window from the on-foot bow clip,
                 // not from idleHorseBowShoot.
@@ -705,7 +705,7 @@ public partial class FireButton : MonoBehaviour
                     quaternion3 = arrows[currentArrow].transform.rotation;
                     this.arrows[currentArrow].transform.parent = this.rightHand;
                     this.arrows[currentArrow].transform.localPosition = new Vector3(-0.19f, 0.04f, 0.05f);
-                    this.arrows[currentArrow].transform.localEulerAngles = new Vector3((float)0, 4.8f, 269.3f);
+                    this.arrows[currentArrow].transform.localEulerAngles = new Vector3(0f, 4.8f, 269.3f);
                     vector4 = this.arrows[currentArrow].transform.position;
                     quaternion4 = this.arrows[currentArrow].transform.rotation;
                     float t3 = Mathf.Min((GameObject.Find("ArcherPlayer").animation["idleHorseBowShoot"].normalizedTime - num2) * 10, 1f);
@@ -791,7 +791,7 @@ public partial class FireButton : MonoBehaviour
             // call.
             if (first)
             {
-                animationState.speed = (float)0;
+                animationState.speed = 0f;
                 SS4Cam = 0;
                 FireButton.isZero = true;
                 PlayerPrefs.SetString("General", "false");
@@ -824,11 +824,11 @@ public partial class FireButton : MonoBehaviour
                 {
                     GameController.totalArrows--;
                 }
-                animationState.speed = (float)1;
+                animationState.speed = 1f;
                 SS4Cam = 1;
                 isZero = false;
                 general = true;
-                Invoke("generalfalse", (float)1);
+                Invoke("generalfalse", 1f);
                 PlayerPrefs.SetString("General", "true");
                 PlayerPrefs.Save();
                 first = false;
@@ -858,7 +858,7 @@ public partial class FireButton : MonoBehaviour
             }
             if (first)
             {
-                animationState.speed = (float)(-1);
+                animationState.speed = -1f;
                 SS4Cam = -1;
                 Invoke("zoomin", 1f);
                 Invoke("generalfalse", 0.5f);
