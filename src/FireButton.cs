@@ -594,37 +594,33 @@ public partial class FireButton : MonoBehaviour
                 {
                     stickToScript.disabled = false;
                 }
-                Vector3 vector = default(Vector3);
-                Vector3 vector2 = default(Vector3);
-                Quaternion quaternion = default(Quaternion);
-                Quaternion quaternion2 = default(Quaternion);
-                float num = 0.12f;
+                float grabStart = 0.12f;
                 // Each frame the arrow is reparented to the quiver to sample its world pose, then
                 // to the hand to sample the target pose. Both poses are read before any
                 // interpolation, so the blend always starts from the quiver pose and never from
                 // last frame's result.
-                if (GameObject.Find("ArcherPlayer").animation["shoot"].normalizedTime > num)
+                if (GameObject.Find("ArcherPlayer").animation["shoot"].normalizedTime > grabStart)
                 {
                     this.arrows[currentArrow].transform.parent = quiver;
                     arrows[currentArrow].transform.localPosition = this.arrowsQuiverPosition[currentArrow];
                     arrows[currentArrow].transform.localEulerAngles = this.arrowsQuiverRotation[currentArrow];
                     this.tempArrowPos = this.arrowsQuiverPosition[currentArrow];
                     this.tempArrowRot = this.arrowsQuiverRotation[currentArrow];
-                    vector = arrows[currentArrow].transform.position;
-                    quaternion = arrows[currentArrow].transform.rotation;
+                    Vector3 quiverPosition = arrows[currentArrow].transform.position;
+                    Quaternion quiverRotation = arrows[currentArrow].transform.rotation;
                     this.arrows[currentArrow].transform.parent = this.rightHand;
                     this.arrows[currentArrow].transform.localPosition = new Vector3(-0.19f, 0.04f, 0.05f);
                     this.arrows[currentArrow].transform.localEulerAngles = new Vector3(0f, 4.8f, 269.3f);
-                    vector2 = this.arrows[currentArrow].transform.position;
-                    quaternion2 = this.arrows[currentArrow].transform.rotation;
+                    Vector3 handPosition = this.arrows[currentArrow].transform.position;
+                    Quaternion handRotation = this.arrows[currentArrow].transform.rotation;
                     // Position reaches the hand within 0.1 of clip time. For example, at time
                     // 0.17, t = (0.17 - 0.12) * 10 = 0.5, halfway there.
-                    float t = Mathf.Min((GameObject.Find("ArcherPlayer").animation["shoot"].normalizedTime - num) * 10, 1f);
+                    float t = Mathf.Min((GameObject.Find("ArcherPlayer").animation["shoot"].normalizedTime - grabStart) * 10, 1f);
                     // Rotation starts 0.09 later and runs slower, over about 0.167 of clip time.
                     // Before 0.21, t2 is negative, and Slerp clamps that to the quiver rotation.
-                    float t2 = Mathf.Min((GameObject.Find("ArcherPlayer").animation["shoot"].normalizedTime - num - 0.09f) * 6, 1f);
-                    this.arrows[currentArrow].transform.position = Vector3.Lerp(vector, vector2, t);
-                    this.arrows[currentArrow].transform.rotation = Quaternion.Slerp(quaternion, quaternion2, t2);
+                    float t2 = Mathf.Min((GameObject.Find("ArcherPlayer").animation["shoot"].normalizedTime - grabStart - 0.09f) * 6, 1f);
+                    this.arrows[currentArrow].transform.position = Vector3.Lerp(quiverPosition, handPosition, t);
+                    this.arrows[currentArrow].transform.rotation = Quaternion.Slerp(quiverRotation, handRotation, t2);
                     if (GameObject.Find("ArcherPlayer").animation["shoot"].normalizedTime < 0.2f)
                     {
                         this.arrowGrabbed = true;
@@ -689,29 +685,25 @@ public partial class FireButton : MonoBehaviour
                 {
                     stickToScript.disabled = false;
                 }
-                Vector3 vector3 = default(Vector3);
-                Vector3 vector4 = default(Vector3);
-                Quaternion quaternion3 = default(Quaternion);
-                Quaternion quaternion4 = default(Quaternion);
-                float num2 = 0.12f;
-                if (GameObject.Find("ArcherPlayer").animation["idleHorseBowShoot"].normalizedTime > num2)
+                float grabStart = 0.12f;
+                if (GameObject.Find("ArcherPlayer").animation["idleHorseBowShoot"].normalizedTime > grabStart)
                 {
                     arrows[currentArrow].transform.parent = quiver;
                     arrows[currentArrow].transform.localPosition = this.arrowsQuiverPosition[currentArrow];
                     arrows[currentArrow].transform.localEulerAngles = this.arrowsQuiverRotation[currentArrow];
                     this.tempArrowPos = this.arrowsQuiverPosition[currentArrow];
                     this.tempArrowRot = this.arrowsQuiverRotation[currentArrow];
-                    vector3 = arrows[currentArrow].transform.position;
-                    quaternion3 = arrows[currentArrow].transform.rotation;
+                    Vector3 quiverPosition = arrows[currentArrow].transform.position;
+                    Quaternion quiverRotation = arrows[currentArrow].transform.rotation;
                     this.arrows[currentArrow].transform.parent = this.rightHand;
                     this.arrows[currentArrow].transform.localPosition = new Vector3(-0.19f, 0.04f, 0.05f);
                     this.arrows[currentArrow].transform.localEulerAngles = new Vector3(0f, 4.8f, 269.3f);
-                    vector4 = this.arrows[currentArrow].transform.position;
-                    quaternion4 = this.arrows[currentArrow].transform.rotation;
-                    float t3 = Mathf.Min((GameObject.Find("ArcherPlayer").animation["idleHorseBowShoot"].normalizedTime - num2) * 10, 1f);
-                    float t4 = Mathf.Min((GameObject.Find("ArcherPlayer").animation["idleHorseBowShoot"].normalizedTime - num2 - 0.09f) * 6, 1f);
-                    this.arrows[currentArrow].transform.position = Vector3.Lerp(vector3, vector4, t3);
-                    this.arrows[currentArrow].transform.rotation = Quaternion.Slerp(quaternion3, quaternion4, t4);
+                    Vector3 handPosition = this.arrows[currentArrow].transform.position;
+                    Quaternion handRotation = this.arrows[currentArrow].transform.rotation;
+                    float t = Mathf.Min((GameObject.Find("ArcherPlayer").animation["idleHorseBowShoot"].normalizedTime - grabStart) * 10, 1f);
+                    float t2 = Mathf.Min((GameObject.Find("ArcherPlayer").animation["idleHorseBowShoot"].normalizedTime - grabStart - 0.09f) * 6, 1f);
+                    this.arrows[currentArrow].transform.position = Vector3.Lerp(quiverPosition, handPosition, t);
+                    this.arrows[currentArrow].transform.rotation = Quaternion.Slerp(quiverRotation, handRotation, t2);
                     if (GameObject.Find("ArcherPlayer").animation["idleHorseBowShoot"].normalizedTime < 0.2f)
                     {
                         this.arrowGrabbed = true;
@@ -925,10 +917,7 @@ public partial class FireButton : MonoBehaviour
         {
             this.arrows[i].transform.parent = quiver;
             this.arrows[i].transform.localPosition = this.arrowsQuiverPosition[i];
-            Vector3 vector = this.arrowsQuiverRotation[i];
-            Quaternion quaternion = this.arrows[i].transform.localRotation;
-            quaternion.eulerAngles = vector;
-            this.arrows[i].transform.localRotation = quaternion;
+            this.arrows[i].transform.localEulerAngles = this.arrowsQuiverRotation[i];
         }
         yield break;
     }
