@@ -26,8 +26,12 @@ public partial class FireButton : MonoBehaviour
     public static bool Stagbool;
     [NonSerialized]
     public static bool stagExcited;
+    /// <summary>
+    /// The speed last given to the shoot clip: 1 forward, 0 held at full draw, -1 lowering.
+    /// GameController's zoom reads it.
+    /// </summary>
     [NonSerialized]
-    public static int SS4Cam;
+    public static int shootSpeed;
     [NonSerialized]
     public static int statespeed;
     [NonSerialized]
@@ -307,7 +311,7 @@ public partial class FireButton : MonoBehaviour
                 }
 
                 animationState.speed = 1f;
-                SS4Cam = 1;
+                shootSpeed = 1;
                 control = false;
             }
         }
@@ -761,14 +765,14 @@ public partial class FireButton : MonoBehaviour
         }
         else
         {
-            this.PausePlayAnimatio(this.animcheck);
+            this.ResumePlayAnimation(this.animcheck);
         }
     }
 
     /// <summary>
     /// Freezes the first matching state at full draw by setting its speed to 0. The chosen state
-    /// gets isZero and invers, which arm the touch path in OnGUI to accept the release tap. SS4Cam
-    /// becomes 0 while the bow is held.
+    /// gets isZero and invers, which arm the touch path in OnGUI to accept the release tap.
+    /// shootSpeed becomes 0 while the bow is held.
     /// </summary>
     public virtual void PausePlayAnimation(Animation animcheck)
     {
@@ -784,7 +788,7 @@ public partial class FireButton : MonoBehaviour
             if (first)
             {
                 animationState.speed = 0f;
-                SS4Cam = 0;
+                shootSpeed = 0;
                 FireButton.isZero = true;
                 PlayerPrefs.SetString("General", "false");
                 PlayerPrefs.Save();
@@ -801,7 +805,7 @@ public partial class FireButton : MonoBehaviour
     /// taken from GameController.totalArrows per release. generalfalse clears the shot state 1 s
     /// later, so the next tap can fire.
     /// </summary>
-    public virtual void PausePlayAnimatio(Animation animcheck)
+    public virtual void ResumePlayAnimation(Animation animcheck)
     {
         bool first = true;
         foreach (AnimationState animationState in animcheck)
@@ -817,7 +821,7 @@ public partial class FireButton : MonoBehaviour
                     GameController.totalArrows--;
                 }
                 animationState.speed = 1f;
-                SS4Cam = 1;
+                shootSpeed = 1;
                 isZero = false;
                 general = true;
                 Invoke("generalfalse", 1f);
@@ -851,7 +855,7 @@ public partial class FireButton : MonoBehaviour
             if (first)
             {
                 animationState.speed = -1f;
-                SS4Cam = -1;
+                shootSpeed = -1;
                 Invoke("zoomin", 1f);
                 Invoke("generalfalse", 0.5f);
                 first = false;

@@ -221,16 +221,16 @@ public class GameController : MonoBehaviour
 			missionComplete=true;
 		
 		
-		// The first branch that matches wins, so "shoot" without sniper mode and with SS4Cam == -1
-		// never reaches the later zoom-in branch. Lerp by deltaTime times a rate moves the view
+		// The first branch that matches wins, so "shoot" without sniper mode and with shootSpeed at
+		// -1 never reaches the later zoom-in branch. Lerp by deltaTime times a rate moves the view
 		// gradually toward 65, 100, 20 or 35 degrees.
-		if(GameObject.Find("ArcherPlayer").animation.IsPlaying("shoot") && !isSnipper && FireButton.SS4Cam==-1)
+		if(GameObject.Find("ArcherPlayer").animation.IsPlaying("shoot") && !isSnipper && FireButton.shootSpeed==-1)
 			Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 65, Time.deltaTime * 1);
 		else if(GameObject.Find("ArcherPlayer").animation.IsPlaying("die1"))
 			Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 100, Time.deltaTime * 4);
 		else if(GameObject.Find("ArcherPlayer").animation.IsPlaying("shoot") && isSnipper)
 			Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 20, Time.deltaTime * 4);
-		else if(GameObject.Find("ArcherPlayer").animation.IsPlaying("shoot") && !isSnipper && FireButton.SS4Cam!=-1)
+		else if(GameObject.Find("ArcherPlayer").animation.IsPlaying("shoot") && !isSnipper && FireButton.shootSpeed!=-1)
 			Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 35, Time.deltaTime * 3);
 		else 
 			Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 65, Time.deltaTime * 2);
