@@ -102,7 +102,7 @@ public class Ep : MonoBehaviour {
 			(GameObject.Find("_FireButton").GetComponent(typeof(FireButton))as FireButton).zoomin();
 			
 			// Hit sounds play only if health was above zero before this hit.
-			if(GameController.MAX_HEALTH >0 && PlayerPrefs.GetString("MusicOn")=="True")
+			if(GameController.playerHealth >0 && PlayerPrefs.GetString("MusicOn")=="True")
 			{
 			audio.PlayOneShot(arrowHitPlayer,.5f);
 			audio.PlayOneShot(arrowHitPlayer1,.5f);
@@ -118,11 +118,11 @@ public class Ep : MonoBehaviour {
 			print("...........................before invoke...");
 			Invoke("playerHitFalse",0.9f);
 			
-			GameController.MAX_HEALTH -=1;
+			GameController.playerHealth -=1;
 			
 			// Checked after the decrement, so the hit that brings health to zero or below plays
 			// the death sound.
-			if(GameController.MAX_HEALTH <= 0 && PlayerPrefs.GetString("MusicOn")=="True")
+			if(GameController.playerHealth <= 0 && PlayerPrefs.GetString("MusicOn")=="True")
 			audio.PlayOneShot(playerDeath,.5f);
 		}
 

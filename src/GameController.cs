@@ -51,7 +51,7 @@ public class GameController : MonoBehaviour
 	public Texture FireTexture;
 	public Texture FireTextureHover;
 	public float currentHealth;
-	public static float MAX_HEALTH;
+	public static float playerHealth;
 	[System.NonSerialized]
 	public static int coinsTotal;
 	[System.NonSerialized]
@@ -174,11 +174,11 @@ public class GameController : MonoBehaviour
 		btnHealthX = (int)(Screen.height * 0.06f);
 		btnHealthY = (int)(Screen.height * 0.03f);
 		loadResources ();
-		// MAX_HEALTH is static and is reset here on every scene load; it is the value that the
+		// playerHealth is static and is reset here on every scene load; it is the value that the
 		// death check in Update reads.
-		MAX_HEALTH = 1000;
+		playerHealth = 1000;
 
-		currentHealth = MAX_HEALTH;
+		currentHealth = playerHealth;
 		
 		isSnipper = false;
 	
@@ -284,7 +284,7 @@ public class GameController : MonoBehaviour
 		
 		// The clock stops once the stage is won or the player is dead, so neither screen turns
 		// into time over.
-		if(!missionComplete && MAX_HEALTH > 0)
+		if(!missionComplete && playerHealth > 0)
 			myTimer-=Time.deltaTime;
 				
 		// Whole seconds left, used for the mm:ss display. For example, 75.8 becomes 75, shown as
@@ -304,7 +304,7 @@ public class GameController : MonoBehaviour
 
 		// Health at zero plays the death animation every frame but sets failure only once, 1.5 s
 		// later, so the fall can be seen first.
-		if(MAX_HEALTH<=0)
+		if(playerHealth<=0)
 		{
 
 			GameObject.Find("ArcherPlayer").animation.CrossFade (dieAnim.name, 0.2f, PlayMode.StopAll);
@@ -517,7 +517,7 @@ public class GameController : MonoBehaviour
 				isSnipper = !isSnipper;
 			
 			
-			if (MAX_HEALTH > 0 && GUI.Button (rectPause, texPause, guiSkin.customStyles [0])) {
+			if (playerHealth > 0 && GUI.Button (rectPause, texPause, guiSkin.customStyles [0])) {
 				
 				isPause = true;
 				isPauseAds = true;
@@ -532,7 +532,7 @@ public class GameController : MonoBehaviour
 		
 		// Pause stops game time, mutes audio and hides the controls on every pass, so any control
 		// turned back on above stays hidden while the menu is shown.
-		if (MAX_HEALTH > 0 && isPause) {
+		if (playerHealth > 0 && isPause) {
 			Time.timeScale = 0;
 			AudioListener.volume = 0;
 			if (!isP_Ads) {

@@ -259,7 +259,7 @@ public class HuntTests : GameTest
     public void HealthAtZeroPlaysDieAndFailsOneAndAHalfSecondsLater()
     {
         Hunt(1);
-        GameController.MAX_HEALTH = 0;
+        GameController.playerHealth = 0;
         GameController.myTimer = 1;
         Run("wait 0.3");
         Assert.True(Obj("ArcherPlayer").animation.IsPlaying("die1"));

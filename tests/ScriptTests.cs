@@ -30,7 +30,7 @@ public class ScriptTests : GameTest
     public void EpFliesStopsNearTheCameraFallsAndHurtsThePlayer()
     {
         PlayerPrefs.SetString("MusicOn", "True");
-        GameController.MAX_HEALTH = 5;
+        GameController.playerHealth = 5;
         GameController.isSnipper = true;
         var fire = Make("_FireButton").AddComponent<FireButton>();
         fire.enabled = false;
@@ -64,7 +64,7 @@ public class ScriptTests : GameTest
         Assert.Equal(1f, arrow.transform.position.y, 3);
         Assert.True(Drawn("isDrawTex"));
         Run("wait 0.55");
-        Assert.Equal(4, GameController.MAX_HEALTH);
+        Assert.Equal(4, GameController.playerHealth);
         Assert.True(Ep.playerHit);
         Assert.False(GameController.isSnipper);
         Assert.True(Printed("sound arrowHitPlayer") && Printed("sound arrowHitPlayer1"));
