@@ -21,7 +21,7 @@ public class GameController : MonoBehaviour
 	public static int arrowHitted;
 	public static int  totalArrows;
 	public static float myTimer;
-	int aa;
+	int secondsLeft;
 	public int w;
 	public int h;	
 	public Texture healthTex , healthBackTex , timerTexture ,stagsTexture,stagTex,boarTex , wolfTex , EleTex , bearTex,lionTex;
@@ -289,7 +289,7 @@ public class GameController : MonoBehaviour
 				
 		// Whole seconds left, used for the mm:ss display. For example, 75.8 becomes 75, shown as
 		// "01:15".
-		aa = (int)myTimer;	
+		secondsLeft = (int)myTimer;	
 		
 		// Once makes the time-over failure fire a single time. The same flag also guards the death
 		// path below, so whichever happens first wins.
@@ -406,15 +406,9 @@ public class GameController : MonoBehaviour
 	{
 
 
-		float _a=Input.mousePosition.x;
-
-		float _b=Screen.height;
-	
-		Vector3 _pos3=Input.mousePosition;
-		
 		// GUI space has its y-axis going down from the top, while mouse space has it going up.
 		// Flipping y lets the rects test the touch point.
-		var hoverPoint = new Vector2(_a,(_b - _pos3.y));
+		var hoverPoint = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 		
 
 		if (rectPause.Contains (hoverPoint) && Input.touchCount > 0)
@@ -477,8 +471,7 @@ public class GameController : MonoBehaviour
 		
 		if (!onDeath && !missionComplete && !isPause && isGUI) {
 			GUI.DrawTexture (new Rect (Screen.width * 0.38f, Screen.height * 0.03f, Screen.width * 0.175f, Screen.width * 0.07f), timerTexture);
-			string _tempText = string.Format ("{0:00}:{1:00}", (aa / 60) , (aa % 60));
-			GUI.Label (new Rect (Screen.width * 0.413f, Screen.height * 0.06f, Screen.width * 0.3f, Screen.width * 0.03f), " " + _tempText, guiSkin.customStyles [0]);
+			GUI.Label (new Rect (Screen.width * 0.413f, Screen.height * 0.06f, Screen.width * 0.3f, Screen.width * 0.03f), " " + string.Format ("{0:00}:{1:00}", secondsLeft / 60, secondsLeft % 60), guiSkin.customStyles [0]);
 		}
 		
 		if (!onDeath && !missionComplete && !isPause && isGUI) {
