@@ -75,35 +75,34 @@ public class SelectionMenuControl : MonoBehaviour
         // Rects are screen fractions. At 1280x720, the normal Play rect is (512, 432, 192, 180)
         // and the hover rect is (492.8, 417.6, 243.2, 208.8). rectPlay, rectLeft and rectRight get
         // their values only in HoverControl.
-        rectPlayNormal = new Rect((Screen.width * 0.4F), (Screen.height * 0.6F), (Screen.width * 0.15F), (Screen.height * 0.25F));
-        rectPlayHover = new Rect((Screen.width * 0.385F), (Screen.height * 0.58F), (Screen.width * 0.19F), (Screen.height * 0.29F));
-        rectLeftNormal = new Rect((Screen.width * 0.05F), (Screen.height * 0.45F), (Screen.width * 0.1F), (Screen.height * 0.15F));
+        rectPlayNormal = new Rect(Screen.width * 0.4F, Screen.height * 0.6F, Screen.width * 0.15F, Screen.height * 0.25F);
+        rectPlayHover = new Rect(Screen.width * 0.385F, Screen.height * 0.58F, Screen.width * 0.19F, Screen.height * 0.29F);
+        rectLeftNormal = new Rect(Screen.width * 0.05F, Screen.height * 0.45F, Screen.width * 0.1F, Screen.height * 0.15F);
         // Arrow hover rects grow 0.04 of each screen dimension and keep the same centre as the
         // normal rects.
-        rectLeftHover = new Rect((Screen.width * 0.03F), (Screen.height * 0.43F), (Screen.width * 0.14F), (Screen.height * 0.19F));
-        rectRightNormal = new Rect((Screen.width * 0.83F), (Screen.height * 0.45F), (Screen.width * 0.1F), (Screen.height * 0.15F));
-        rectRightHover = new Rect((Screen.width * 0.81F), (Screen.height * 0.43F), (Screen.width * 0.14F), (Screen.height * 0.19F));
+        rectLeftHover = new Rect(Screen.width * 0.03F, Screen.height * 0.43F, Screen.width * 0.14F, Screen.height * 0.19F);
+        rectRightNormal = new Rect(Screen.width * 0.83F, Screen.height * 0.45F, Screen.width * 0.1F, Screen.height * 0.15F);
+        rectRightHover = new Rect(Screen.width * 0.81F, Screen.height * 0.43F, Screen.width * 0.14F, Screen.height * 0.19F);
     }
 
     public virtual void HoverControl()
     {
-        Vector2 point;
         // Input.mousePosition has y counted from the bottom, while GUI rects count from the top,
         // so y is flipped.
-        point = new Vector2(Mathf.Floor(Input.mousePosition.x), Mathf.Floor(Screen.height - Input.mousePosition.y));
+        Vector2 point = new Vector2(Mathf.Floor(Input.mousePosition.x), Mathf.Floor(Screen.height - Input.mousePosition.y));
         // The hover rect is used only while a touch is down over it. A touch elsewhere leaves the
         // rect unchanged, and it returns to normal only once no touch remains.
-        if ((((rectPlay.Contains(point) && (Input.touchCount > 0)))))
+        if (rectPlay.Contains(point) && Input.touchCount > 0)
             rectPlay = rectPlayHover;
-                else if ((((Input.touchCount <= 0))))
+                else if (Input.touchCount <= 0)
             rectPlay = rectPlayNormal;
-        if ((((rectLeft.Contains(point) && (Input.touchCount > 0)))))
+        if (rectLeft.Contains(point) && Input.touchCount > 0)
             rectLeft = rectLeftHover;
-                else if ((((Input.touchCount <= 0))))
+                else if (Input.touchCount <= 0)
             rectLeft = rectLeftNormal;
-        if ((((rectRight.Contains(point) && (Input.touchCount > 0)))))
+        if (rectRight.Contains(point) && Input.touchCount > 0)
             rectRight = rectRightHover;
-                else if ((((Input.touchCount <= 0))))
+                else if (Input.touchCount <= 0)
             rectRight = rectRightNormal;
     }
 
@@ -128,11 +127,11 @@ public class SelectionMenuControl : MonoBehaviour
     {
         HoverControl();
         // Animal 1 has no lock check, so Play is always offered for it.
-        if (((count == 1) || (count == (0 - 1))))
+        if (count == 1 || count == -1)
         {
             // The bottom image uses style 18 + count (19..24). Its click result is ignored. Style
             // 17 is Play, 18 the lock overlay, 16 left and 15 right.
-            GUI.Button(new Rect((Screen.width * 0.41F), (Screen.height * 0.89F), (Screen.width * 0.15F), (Screen.height * 0.1F)), string.Empty, skin.customStyles[19]);
+            GUI.Button(new Rect(Screen.width * 0.41F, Screen.height * 0.89F, Screen.width * 0.15F, Screen.height * 0.1F), string.Empty, skin.customStyles[19]);
             if (GUI.Button(rectPlay, string.Empty, skin.customStyles[17]))
             {
                 if (PlayerPrefs.GetString("MusicOn") == "True")
@@ -146,18 +145,18 @@ public class SelectionMenuControl : MonoBehaviour
         }
         else
         {
-            if (((count == 2) || (count == (0 - 2))))
+            if (count == 2 || count == -2)
             {
-                GUI.Button(new Rect((Screen.width * 0.41F), (Screen.height * 0.89F), (Screen.width * 0.15F), (Screen.height * 0.1F)), string.Empty, skin.customStyles[20]);
+                GUI.Button(new Rect(Screen.width * 0.41F, Screen.height * 0.89F, Screen.width * 0.15F, Screen.height * 0.1F), string.Empty, skin.customStyles[20]);
                 // Only an exact "true" offers Play. "false", an unset key or any other value draws
                 // the lock overlay instead.
                 if (PlayerPrefs.GetString("LEVEL2") == "false")
-                    GUI.Button(new Rect((Screen.width * 0.45F), (Screen.height * 0.5F), (Screen.width * 0.06F), (Screen.height * 0.15F)), string.Empty, skin.customStyles[18]);
+                    GUI.Button(new Rect(Screen.width * 0.45F, Screen.height * 0.5F, Screen.width * 0.06F, Screen.height * 0.15F), string.Empty, skin.customStyles[18]);
                 else
                 {
                     if (PlayerPrefs.GetString("LEVEL2") == "true")
                     {
-                        if ((GUI.Button(rectPlay, string.Empty, skin.customStyles[17])))
+                        if (GUI.Button(rectPlay, string.Empty, skin.customStyles[17]))
                         {
                             if (PlayerPrefs.GetString("MusicOn") == "True")
                                 audio.PlayOneShot(buttonClick, 2F);
@@ -166,21 +165,21 @@ public class SelectionMenuControl : MonoBehaviour
                         }
                     }
                     else
-                        GUI.Button(new Rect((Screen.width * 0.45F), (Screen.height * 0.5F), (Screen.width * 0.06F), (Screen.height * 0.15F)), string.Empty, skin.customStyles[18]);
+                        GUI.Button(new Rect(Screen.width * 0.45F, Screen.height * 0.5F, Screen.width * 0.06F, Screen.height * 0.15F), string.Empty, skin.customStyles[18]);
                 }
             }
             else
             {
-                if (((count == 3) || (count == (0 - 3))))
+                if (count == 3 || count == -3)
                 {
-                    GUI.Button(new Rect((Screen.width * 0.41F), (Screen.height * 0.89F), (Screen.width * 0.15F), (Screen.height * 0.1F)), string.Empty, skin.customStyles[21]);
+                    GUI.Button(new Rect(Screen.width * 0.41F, Screen.height * 0.89F, Screen.width * 0.15F, Screen.height * 0.1F), string.Empty, skin.customStyles[21]);
                     if (PlayerPrefs.GetString("LEVEL3") == "false")
-                        GUI.Button(new Rect((Screen.width * 0.45F), (Screen.height * 0.5F), (Screen.width * 0.06F), (Screen.height * 0.15F)), string.Empty, skin.customStyles[18]);
+                        GUI.Button(new Rect(Screen.width * 0.45F, Screen.height * 0.5F, Screen.width * 0.06F, Screen.height * 0.15F), string.Empty, skin.customStyles[18]);
                     else
                     {
                         if (PlayerPrefs.GetString("LEVEL3") == "true")
                         {
-                            if ((GUI.Button(rectPlay, string.Empty, skin.customStyles[17])))
+                            if (GUI.Button(rectPlay, string.Empty, skin.customStyles[17]))
                             {
                                 if (PlayerPrefs.GetString("MusicOn") == "True")
                                     audio.PlayOneShot(buttonClick, 2F);
@@ -189,21 +188,21 @@ public class SelectionMenuControl : MonoBehaviour
                             }
                         }
                         else
-                            GUI.Button(new Rect((Screen.width * 0.45F), (Screen.height * 0.5F), (Screen.width * 0.06F), (Screen.height * 0.15F)), string.Empty, skin.customStyles[18]);
+                            GUI.Button(new Rect(Screen.width * 0.45F, Screen.height * 0.5F, Screen.width * 0.06F, Screen.height * 0.15F), string.Empty, skin.customStyles[18]);
                     }
                 }
                 else
                 {
-                    if (((count == 4) || (count == (0 - 4))))
+                    if (count == 4 || count == -4)
                     {
-                        GUI.Button(new Rect((Screen.width * 0.41F), (Screen.height * 0.89F), (Screen.width * 0.15F), (Screen.height * 0.1F)), string.Empty, skin.customStyles[22]);
+                        GUI.Button(new Rect(Screen.width * 0.41F, Screen.height * 0.89F, Screen.width * 0.15F, Screen.height * 0.1F), string.Empty, skin.customStyles[22]);
                         if (PlayerPrefs.GetString("LEVEL4") == "false")
-                            GUI.Button(new Rect((Screen.width * 0.45F), (Screen.height * 0.5F), (Screen.width * 0.06F), (Screen.height * 0.15F)), string.Empty, skin.customStyles[18]);
+                            GUI.Button(new Rect(Screen.width * 0.45F, Screen.height * 0.5F, Screen.width * 0.06F, Screen.height * 0.15F), string.Empty, skin.customStyles[18]);
                         else
                         {
                             if (PlayerPrefs.GetString("LEVEL4") == "true")
                             {
-                                if ((GUI.Button(rectPlay, string.Empty, skin.customStyles[17])))
+                                if (GUI.Button(rectPlay, string.Empty, skin.customStyles[17]))
                                 {
                                     if (PlayerPrefs.GetString("MusicOn") == "True")
                                         audio.PlayOneShot(buttonClick, 2F);
@@ -212,21 +211,21 @@ public class SelectionMenuControl : MonoBehaviour
                                 }
                             }
                             else
-                                GUI.Button(new Rect((Screen.width * 0.45F), (Screen.height * 0.5F), (Screen.width * 0.06F), (Screen.height * 0.15F)), string.Empty, skin.customStyles[18]);
+                                GUI.Button(new Rect(Screen.width * 0.45F, Screen.height * 0.5F, Screen.width * 0.06F, Screen.height * 0.15F), string.Empty, skin.customStyles[18]);
                         }
                     }
                     else
                     {
-                        if (((count == 5) || (count == (0 - 5))))
+                        if (count == 5 || count == -5)
                         {
-                            GUI.Button(new Rect((Screen.width * 0.41F), (Screen.height * 0.89F), (Screen.width * 0.15F), (Screen.height * 0.1F)), string.Empty, skin.customStyles[23]);
+                            GUI.Button(new Rect(Screen.width * 0.41F, Screen.height * 0.89F, Screen.width * 0.15F, Screen.height * 0.1F), string.Empty, skin.customStyles[23]);
                             if (PlayerPrefs.GetString("LEVEL5") == "false")
-                                GUI.Button(new Rect((Screen.width * 0.45F), (Screen.height * 0.5F), (Screen.width * 0.06F), (Screen.height * 0.15F)), string.Empty, skin.customStyles[18]);
+                                GUI.Button(new Rect(Screen.width * 0.45F, Screen.height * 0.5F, Screen.width * 0.06F, Screen.height * 0.15F), string.Empty, skin.customStyles[18]);
                             else
                             {
                                 if (PlayerPrefs.GetString("LEVEL5") == "true")
                                 {
-                                    if ((GUI.Button(rectPlay, string.Empty, skin.customStyles[17])))
+                                    if (GUI.Button(rectPlay, string.Empty, skin.customStyles[17]))
                                     {
                                         if (PlayerPrefs.GetString("MusicOn") == "True")
                                             audio.PlayOneShot(buttonClick, 2F);
@@ -235,21 +234,21 @@ public class SelectionMenuControl : MonoBehaviour
                                     }
                                 }
                                 else
-                                    GUI.Button(new Rect((Screen.width * 0.45F), (Screen.height * 0.5F), (Screen.width * 0.06F), (Screen.height * 0.15F)), string.Empty, skin.customStyles[18]);
+                                    GUI.Button(new Rect(Screen.width * 0.45F, Screen.height * 0.5F, Screen.width * 0.06F, Screen.height * 0.15F), string.Empty, skin.customStyles[18]);
                             }
                         }
                         else
                         {
-                            if (((count == 6) || (count == (0 - 6))))
+                            if (count == 6 || count == -6)
                             {
-                                GUI.Button(new Rect((Screen.width * 0.41F), (Screen.height * 0.89F), (Screen.width * 0.15F), (Screen.height * 0.1F)), string.Empty, skin.customStyles[24]);
+                                GUI.Button(new Rect(Screen.width * 0.41F, Screen.height * 0.89F, Screen.width * 0.15F, Screen.height * 0.1F), string.Empty, skin.customStyles[24]);
                                 if (PlayerPrefs.GetString("LEVEL6") == "false")
-                                    GUI.Button(new Rect((Screen.width * 0.45F), (Screen.height * 0.5F), (Screen.width * 0.06F), (Screen.height * 0.15F)), string.Empty, skin.customStyles[18]);
+                                    GUI.Button(new Rect(Screen.width * 0.45F, Screen.height * 0.5F, Screen.width * 0.06F, Screen.height * 0.15F), string.Empty, skin.customStyles[18]);
                                 else
                                 {
                                     if (PlayerPrefs.GetString("LEVEL6") == "true")
                                     {
-                                        if ((GUI.Button(rectPlay, string.Empty, skin.customStyles[17])))
+                                        if (GUI.Button(rectPlay, string.Empty, skin.customStyles[17]))
                                         {
                                             if (PlayerPrefs.GetString("MusicOn") == "True")
                                                 audio.PlayOneShot(buttonClick, 2F);
@@ -258,7 +257,7 @@ public class SelectionMenuControl : MonoBehaviour
                                         }
                                     }
                                     else
-                                        GUI.Button(new Rect((Screen.width * 0.45F), (Screen.height * 0.5F), (Screen.width * 0.06F), (Screen.height * 0.15F)), string.Empty, skin.customStyles[18]);
+                                        GUI.Button(new Rect(Screen.width * 0.45F, Screen.height * 0.5F, Screen.width * 0.06F, Screen.height * 0.15F), string.Empty, skin.customStyles[18]);
                                 }
                             }
                         }
@@ -278,20 +277,20 @@ public class SelectionMenuControl : MonoBehaviour
             }
             else
             {
-                count = (count - 1);
+                count = count - 1;
                 animationPlay();
                 if (PlayerPrefs.GetString("MusicOn") == "True")
                     audio.PlayOneShot(buttonClick, 2F);
             }
 
         // The right arrow is not drawn on the last animal, which keeps count at 6 or below.
-        if (((count != 6)))
+        if (count != 6)
         {
-            if ((GUI.Button(rectRight, string.Empty, skin.customStyles[15])))
+            if (GUI.Button(rectRight, string.Empty, skin.customStyles[15]))
             {
                 if (PlayerPrefs.GetString("MusicOn") == "True")
                     audio.PlayOneShot(buttonClick, 2F);
-                count = (count + 1);
+                count = count + 1;
                 animationPlay();
             }
         }
@@ -304,7 +303,7 @@ public class SelectionMenuControl : MonoBehaviour
     /// </summary>
     public virtual void animationPlay()
     {
-        if (((count == 1) || (count == (0 - 1))))
+        if (count == 1 || count == -1)
         {
             Lion.SetActive(false);
             Boar.SetActive(false);
@@ -316,7 +315,7 @@ public class SelectionMenuControl : MonoBehaviour
         }
         else
         {
-            if (((count == 2) || (count == (0 - 2))))
+            if (count == 2 || count == -2)
             {
                 Lion.SetActive(false);
                 Boar.SetActive(true);
@@ -328,7 +327,7 @@ public class SelectionMenuControl : MonoBehaviour
             }
             else
             {
-                if (((count == 3) || (count == (0 - 3))))
+                if (count == 3 || count == -3)
                 {
                     Lion.SetActive(false);
                     Boar.SetActive(false);
@@ -340,7 +339,7 @@ public class SelectionMenuControl : MonoBehaviour
                 }
                 else
                 {
-                    if (((count == 5) || (count == (0 - 5))))
+                    if (count == 5 || count == -5)
                     {
                         Lion.SetActive(false);
                         Boar.SetActive(false);
@@ -352,7 +351,7 @@ public class SelectionMenuControl : MonoBehaviour
                     }
                     else
                     {
-                        if (((count == 4) || (count == (0 - 4))))
+                        if (count == 4 || count == -4)
                         {
                             Lion.SetActive(false);
                             Boar.SetActive(false);
@@ -364,7 +363,7 @@ public class SelectionMenuControl : MonoBehaviour
                         }
                         else
                         {
-                            if (((count == 6) || (count == (0 - 6))))
+                            if (count == 6 || count == -6)
                             {
                                 Stag.SetActive(false);
                                 Lion.SetActive(true);
