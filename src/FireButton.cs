@@ -285,7 +285,7 @@ public partial class FireButton : MonoBehaviour
         }
         // Assumes a sibling named "bowStringHand" under the bow's parent that has a stickTo
         // component; otherwise this throws.
-        this.stickToScript = (stickTo)this.bow.parent.Find("bowStringHand").GetComponent(typeof(stickTo));
+        this.stickToScript = this.bow.parent.Find("bowStringHand").GetComponent<stickTo>();
         FireButton.noWeaponSelected = false;
         FireButton.swordSelected = false;
         FireButton.bowSelected = true;
@@ -501,9 +501,9 @@ public partial class FireButton : MonoBehaviour
     {
         if (isHitOne)
         {
-            ((PatrolBehaviorAHH)FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolBehaviorAHH))).enabled = false;
-            ((wolfAI)FireButton.hit1.collider.gameObject.GetComponent(typeof(wolfAI))).enabled = true;
-            ((PatrolToplayer)FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolToplayer))).enabled = true;
+            FireButton.hit1.collider.gameObject.GetComponent<PatrolBehaviorAHH>().enabled = false;
+            FireButton.hit1.collider.gameObject.GetComponent<wolfAI>().enabled = true;
+            FireButton.hit1.collider.gameObject.GetComponent<PatrolToplayer>().enabled = true;
             isHitOne = false;
         }
     }

@@ -64,7 +64,7 @@ public class enemiesCameraActivation : MonoBehaviour
     /// </summary>
     public virtual void DisableThisScript()
     {
-        ((enemiesCameraActivation)(transform.GetComponent(typeof(enemiesCameraActivation)))).enabled = false;
+        transform.GetComponent<enemiesCameraActivation>().enabled = false;
     }
 
     public virtual void Main()

@@ -49,13 +49,13 @@ public class manyHits : MonoBehaviour
 			{
 				AudioSource.PlayClipAtPoint(BearDeathSound,FireButton.hit1.collider.gameObject.transform.position,10.0f);
 			}
-			bloodEffectStag = (GameObject)UnityEngine.Object.Instantiate(prefebBlood,FireButton.hit1.point+new Vector3(0,0,0),transform.rotation);
+			bloodEffectStag = (GameObject)UnityEngine.Object.Instantiate(prefebBlood,FireButton.hit1.point,transform.rotation);
 			UnityEngine.Object.Destroy(bloodEffectStag,3);
 			isHitOne = true;
-			((healthbar)(FireButton.hit1.collider.gameObject.GetComponent(typeof(healthbar)))).enabled = true;
-			((PatrolBehaviorAHH)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolBehaviorAHH)))).enabled = false;
-			((wolfAI)(FireButton.hit1.collider.gameObject.GetComponent(typeof(wolfAI)))).enabled = false;
-			((PatrolToplayer)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolToplayer)))).enabled = false;
+			FireButton.hit1.collider.gameObject.GetComponent<healthbar>().enabled = true;
+			FireButton.hit1.collider.gameObject.GetComponent<PatrolBehaviorAHH>().enabled = false;
+			FireButton.hit1.collider.gameObject.GetComponent<wolfAI>().enabled = false;
+			FireButton.hit1.collider.gameObject.GetComponent<PatrolToplayer>().enabled = false;
 			FireButton.hit1.collider.gameObject.animation.CrossFade("getHit",0.2f,PlayMode.StopAll);
 			// Each bear keeps its own count in hitsLeft, from 2: 2 -> 1 plays getHit, 1 -> 0
 			// plays death.
@@ -92,13 +92,13 @@ public class manyHits : MonoBehaviour
 			{
 				AudioSource.PlayClipAtPoint(ElephantDeathSound,FireButton.hit1.collider.gameObject.transform.position,10.0f);
 			}
-			bloodEffectStag = (GameObject)UnityEngine.Object.Instantiate(prefebBlood,FireButton.hit1.point+new Vector3(0,0,0),transform.rotation);
+			bloodEffectStag = (GameObject)UnityEngine.Object.Instantiate(prefebBlood,FireButton.hit1.point,transform.rotation);
 			UnityEngine.Object.Destroy(bloodEffectStag,3);
 			isHitOne = true;
-			((healthbar)(FireButton.hit1.collider.gameObject.GetComponent(typeof(healthbar)))).enabled = true;
-			((PatrolBehaviorAHH)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolBehaviorAHH)))).enabled = false;
-			((wolfAI)(FireButton.hit1.collider.gameObject.GetComponent(typeof(wolfAI)))).enabled = false;
-			((PatrolToplayer)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolToplayer)))).enabled = false;
+			FireButton.hit1.collider.gameObject.GetComponent<healthbar>().enabled = true;
+			FireButton.hit1.collider.gameObject.GetComponent<PatrolBehaviorAHH>().enabled = false;
+			FireButton.hit1.collider.gameObject.GetComponent<wolfAI>().enabled = false;
+			FireButton.hit1.collider.gameObject.GetComponent<PatrolToplayer>().enabled = false;
 			FireButton.hit1.collider.gameObject.animation.CrossFade("getHit",0.2f,PlayMode.StopAll);
 			// Elephants are told apart by their clone names, each with its own counter. Any other
 			// name leaves FireButton.health as it was before.
@@ -141,13 +141,13 @@ public class manyHits : MonoBehaviour
 			{
 				AudioSource.PlayClipAtPoint(LionDeathSound,FireButton.hit1.collider.gameObject.transform.position,10.0f);
 			}
-			bloodEffectStag = (GameObject)UnityEngine.Object.Instantiate(prefebBlood,FireButton.hit1.point+new Vector3(0,0,0),transform.rotation);
+			bloodEffectStag = (GameObject)UnityEngine.Object.Instantiate(prefebBlood,FireButton.hit1.point,transform.rotation);
 			UnityEngine.Object.Destroy(bloodEffectStag,3);
 			isHitOne = true;
-			((healthbar)(FireButton.hit1.collider.gameObject.GetComponent(typeof(healthbar)))).enabled = true;
-			((PatrolBehaviorAHH)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolBehaviorAHH)))).enabled = false;
-			((wolfAI)(FireButton.hit1.collider.gameObject.GetComponent(typeof(wolfAI)))).enabled = false;
-			((PatrolToplayer)(FireButton.hit1.collider.gameObject.GetComponent(typeof(PatrolToplayer)))).enabled = false;
+			FireButton.hit1.collider.gameObject.GetComponent<healthbar>().enabled = true;
+			FireButton.hit1.collider.gameObject.GetComponent<PatrolBehaviorAHH>().enabled = false;
+			FireButton.hit1.collider.gameObject.GetComponent<wolfAI>().enabled = false;
+			FireButton.hit1.collider.gameObject.GetComponent<PatrolToplayer>().enabled = false;
 			FireButton.hit1.collider.gameObject.animation.CrossFade("getHit",0.2f,PlayMode.StopAll);
 			// Each lion keeps its own count in hitsLeft, from 3.
 			FireButton.health = hitsLeft.ContainsKey(FireButton.hit1.collider.gameObject) ? hitsLeft[FireButton.hit1.collider.gameObject] : 3;
@@ -179,9 +179,9 @@ public class manyHits : MonoBehaviour
 	{
 		if (isHitOne)
 		{
-			((PatrolBehaviorAHH)(hitAnimal.GetComponent(typeof(PatrolBehaviorAHH)))).enabled = false;
-			((wolfAI)(hitAnimal.GetComponent(typeof(wolfAI)))).enabled = true;
-			((PatrolToplayer)(hitAnimal.GetComponent(typeof(PatrolToplayer)))).enabled = true;
+			hitAnimal.GetComponent<PatrolBehaviorAHH>().enabled = false;
+			hitAnimal.GetComponent<wolfAI>().enabled = true;
+			hitAnimal.GetComponent<PatrolToplayer>().enabled = true;
 			isHitOne = false;
 		}
 	}

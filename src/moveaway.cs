@@ -29,7 +29,7 @@ public class moveaway:MonoBehaviour
 
     public virtual void  Awake()
 	{
-		controller = (CharacterController)GetComponent(typeof(CharacterController));
+		controller = GetComponent<CharacterController>();
 	}
 
     public virtual void  Update()
