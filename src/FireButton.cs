@@ -338,10 +338,10 @@ public partial class FireButton : MonoBehaviour
         }
         // The debug lines use last frame's hit1, because the raycast below refreshes it only
         // afterwards.
-        Vector3 a = FireButton.hit1.point - this.player1;
-        Vector3 b = Vector3.Reflect(a, FireButton.hit1.normal);
+        Vector3 incoming = FireButton.hit1.point - this.player1;
+        Vector3 reflected = Vector3.Reflect(incoming, FireButton.hit1.normal);
         Debug.DrawLine(this.player1, FireButton.hit1.point, Color.green);
-        Debug.DrawRay(FireButton.hit1.point, b, Color.red);
+        Debug.DrawRay(FireButton.hit1.point, reflected, Color.red);
         // hit1 is kept in a static field; getHitSetting and flyDeactive read its collider later. A
         // miss leaves hit1 without a collider.
         Physics.Raycast(this.ray1, out FireButton.hit1);

@@ -112,17 +112,17 @@ public class MainMenu : MonoBehaviour
 	public void HoverControl()
 	{
 		// Input.mousePosition counts y from the bottom, while GUI rects count it from the top.
-		Vector2 v2=new Vector2(Input.mousePosition.x,Screen.height-Input.mousePosition.y);
+		Vector2 hoverPoint=new Vector2(Input.mousePosition.x,Screen.height-Input.mousePosition.y);
 		// A rect takes its hover size only while a touch is inside it. With a touch elsewhere it
 		// keeps its current size, and it returns to normal only once all touches end.
-		if(rectPlay.Contains(v2) && Input.touchCount>0)
+		if(rectPlay.Contains(hoverPoint) && Input.touchCount>0)
 		{
 			rectPlay=rectPlayHover;
 		}else if(Input.touchCount<=0)
 		{
 			rectPlay=rectPlayNormal;
 		}
-		if(rectMG.Contains(v2) && Input.touchCount>0)
+		if(rectMG.Contains(hoverPoint) && Input.touchCount>0)
 		{
 			rectMG=rectMGHover;
 		}else if(Input.touchCount<=0)
@@ -130,14 +130,14 @@ public class MainMenu : MonoBehaviour
 			rectMG=rectMGNormal;
 		}
 		
-		if(rectShare.Contains(v2) && Input.touchCount>0)
+		if(rectShare.Contains(hoverPoint) && Input.touchCount>0)
 		{
 			rectShare=rectShareHover;
 		}else if(Input.touchCount<=0)
 		{
 			rectShare=rectShareNormal;
 		}
-		if(rectSound.Contains(v2) && Input.touchCount>0)
+		if(rectSound.Contains(hoverPoint) && Input.touchCount>0)
 		{
 			rectSound=rectSoundHover;
 		}else if(Input.touchCount<=0)
@@ -145,14 +145,14 @@ public class MainMenu : MonoBehaviour
 			rectSound=rectSoundNormal;
 		}
 		
-		if(rectYes.Contains(v2) && Input.touchCount>0)
+		if(rectYes.Contains(hoverPoint) && Input.touchCount>0)
 		{
 			rectYes=rectYesHover;
 		}else if(Input.touchCount<=0)
 		{
 			rectYes=rectYesNormal;
 		}
-		if(rectNo.Contains(v2) && Input.touchCount>0)
+		if(rectNo.Contains(hoverPoint) && Input.touchCount>0)
 		{
 			rectNo=rectNoHover;
 		}else if(Input.touchCount<=0)
