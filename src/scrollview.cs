@@ -10,8 +10,6 @@ public class scrollview:MonoBehaviour
     public Texture image3;
     public Texture image4;
 
-    public scrollview() { }
-    
   public virtual void Start()
 	{
 	}
