@@ -3,8 +3,6 @@ using System.Collections;
 
 using UnityEngine;
 
-using UnityScript.Lang;
-
 [Serializable]
 [RequireComponent(typeof(GUITexture))]
 public partial class FireButton : MonoBehaviour
